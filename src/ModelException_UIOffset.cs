@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ModelException_UIOffset : ModelException
+{
+	public Vector2 m_Offset;
+
+	/// <summary>
+	/// Adds the offset to the world position, not the anchored position. Each call adds it again.
+	/// </summary>
+	protected override void Apply()
+	{
+		var t_this = this.GetComponent<RectTransform>();
+		t_this.position += (Vector3)m_Offset;
+	}
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives only the clicked button's integer ID, with no sender reference.
+/// </summary>
+public delegate void OnButtonClicked(int _ID);
