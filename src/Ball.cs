@@ -79,7 +79,7 @@ public class Ball : SingletonMB<Ball>
             // Team follows the holder and becomes Team.None when the ball is loose.
             Team = m_Holder != null ? m_Holder.Team : Team.None;
 
-            if (m_Holder && m_Holder.PlayerType == EPlayerType.Player && m_UserInfo.IsVibration)
+            if (m_Holder && m_Holder.PlayerType == PlayerType.Human && m_UserInfo.IsVibration)
                 HapticFeedback.DoHaptic(HapticFeedback.HapticForce.Medium);
 
             OnBallHolderChange(value, _LastHolder, BallYardPosition);

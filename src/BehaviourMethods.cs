@@ -116,7 +116,7 @@ public static class BehaviourMethods
     /// <summary>
     /// An empty array divides by zero length and yields NaN components.
     /// </summary>
-    public static Vector2 AverageDirection(Vector2[] _Directions)
+    public static Vector2 AverageDirection(params Vector2[] _Directions)
     {
         Vector2 _Average = Vector2.zero;
 

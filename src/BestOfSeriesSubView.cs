@@ -78,9 +78,9 @@ public class BestOfSeriesSubView : SubView
                     }
                 }
 
-                _MatchSeries[i].m_VisualMode = result == MatchResult.Draw ? MatchSerieDot.EDisplayMode.Loose : MatchSerieDot.EDisplayMode.Win;
+                _MatchSeries[i].m_VisualMode = result == MatchResult.Draw ? MatchSerieDot.EDisplayMode.BLACK : MatchSerieDot.EDisplayMode.YELLOW;
                 _MatchSeries[i].Show(0, result, isWinPoint, isCurrent);
-                _MatchSeries[i].SetSize( isWinPoint ? MatchSerieDot.ESize.Big : MatchSerieDot.ESize.Small);
+                _MatchSeries[i].SetSize( isWinPoint ? MatchSerieDot.ESize.BIG : MatchSerieDot.ESize.NORMAL);
             }
             else
             {

@@ -88,7 +88,7 @@ public class FSMManager : SingletonMB<FSMManager>
     public void AfterGame()
     {
         // Si tournoi actif, pas en retry et pas terminé, on passe par le tournoi
-        if (m_Tournament.m_State != TournamentState.Inactive && currentPhase != GamePhase.FAILURE && m_Tournament.IsOver() == false)
+        if (m_Tournament.m_State != TournamentManager.EState.NONE && currentPhase != GamePhase.FAILURE && m_Tournament.IsOver() == false)
         {
             // In an active, unfinished tournament, a win goes back to the tournament overview
             // instead of reloading.

@@ -83,7 +83,7 @@ public class FXManager : SingletonMB<FXManager>
         Instantiate(m_FxShockWavePrefab, _Target.transform.position, Quaternion.identity);
 
         // Only a human player's shockwave triggers slow motion.
-        if (_PlayerType == PlayerType.HUMAN)
+        if (_PlayerType == PlayerType.Human)
             SlowTime(0.2f);
     }
 

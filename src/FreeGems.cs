@@ -103,7 +103,7 @@ public class FreeGems : MonoBehaviour
     }
     public void OnLookAdsFreeGems()
     {
-        if (getTime <= 12)
+        if (getTime < 12)
         {
             ADManager._instance.showVideo(() =>
             {

@@ -79,11 +79,11 @@ public class GATracker : SingletonMB<GATracker>
             text = "unlockedShop";
         }
 
-        AnimationClip celebrationAnim = m_Inventory.GetCelebration().m_CelebrationAnim;
+        CelebrationAnim celebrationAnim = m_Inventory.GetCelebration().m_CelebrationAnim;
         PitchData pitchData = m_Inventory.GetPitch();
         if (pitchData != null)
         {
-            string iD = pitchData.ID;
+            string iD = pitchData.ID.ToString();
         }
     }
 }

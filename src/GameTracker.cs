@@ -527,6 +527,11 @@ public class GameTracker : SingletonMB<GameTracker>
 		if (_GamePhase == GamePhase.KICKOFF)
 		{
 			NbRoundPlayed++;
+			// A round that ended without a touchdown is still attached: detach it first.
+			if (m_Playing)
+			{
+				UntrackPlayers();
+			}
 			// New counters are created before subscribing, so this round's events never land in
 			// the previous round's objects.
 			InitTrackingData();
@@ -545,7 +550,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		if (_LastHolder != null)
 		{
 			GetTeam(_LastHolder.Team).m_LostBalls++;
-			if (_LastHolder.PlayerType == Player.EPlayerType.PLAYER)
+			if (_LastHolder.PlayerType == PlayerType.Human)
 			{
 				m_PlayerTracking.m_LostBalls++;
 				// Yards count only for the human player, from pickup to loss, clamped to 0..100.
@@ -556,7 +561,7 @@ public class GameTracker : SingletonMB<GameTracker>
 			}
 		}
 
-		if (_Holder != null && _Holder.PlayerType == Player.EPlayerType.PLAYER)
+		if (_Holder != null && _Holder.PlayerType == PlayerType.Human)
 		{
 			m_PickUpBallAt = _YardPosition;
 		}
@@ -565,7 +570,7 @@ public class GameTracker : SingletonMB<GameTracker>
 	private void OnTouchDown(Team _Team, Player _Scorer)
 	{
 		GetTeam(_Team).m_Touchdowns++;
-		if (_Scorer != null && _Scorer.PlayerType == Player.EPlayerType.PLAYER)
+		if (_Scorer != null && _Scorer.PlayerType == PlayerType.Human)
 		{
 			m_PlayerTracking.m_Touchdowns++;
 		}
@@ -670,7 +675,7 @@ public class GameTracker : SingletonMB<GameTracker>
 			if (m_Ball.Holder != null)
 			{
 				GetTeam(m_Ball.Holder.Team).m_BallPossessionTime += Time.deltaTime;
-				if (m_Ball.Holder.PlayerType == Player.EPlayerType.PLAYER)
+				if (m_Ball.Holder.PlayerType == PlayerType.Human)
 				{
 					m_PlayerTracking.m_BallPossessionTime += Time.deltaTime;
 				}
@@ -685,7 +690,7 @@ public class GameTracker : SingletonMB<GameTracker>
 	private void OnBumpEnemy(Player _Player)
 	{
 		GetTeam(_Player.Team).m_Bumps++;
-		if (_Player.PlayerType == Player.EPlayerType.PLAYER)
+		if (_Player.PlayerType == PlayerType.Human)
 		{
 			m_PlayerTracking.m_Bumps++;
 		}
@@ -694,7 +699,7 @@ public class GameTracker : SingletonMB<GameTracker>
 	private void OnInterceptBall(Player _Player)
 	{
 		GetTeam(_Player.Team).m_Interceptions++;
-		if (_Player.PlayerType == Player.EPlayerType.PLAYER)
+		if (_Player.PlayerType == PlayerType.Human)
 		{
 			m_PlayerTracking.m_Interceptions++;
 		}

@@ -163,7 +163,7 @@ public class InventoryManager : SingletonMB<InventoryManager>
 		{
 			if (_ID >= 0)
 			{
-				SingletonMB<TrackingManager>.Instance.TrackEquipItem(Items[_ID], _Category);
+				SingletonMB<TrackingManager>.Instance.TrackEquipItem(GetCategoryData(_Category)[_ID], _Category);
 			}
 			m_EquippedItems[(int)_Category].Value = _ID;
 			ResetPreview(_Category);
@@ -346,7 +346,7 @@ public class InventoryManager : SingletonMB<InventoryManager>
 
 	public int GetUnlockedCount(ShopView.EShopCategory _Category)
 	{
-		return Pitches.ToList().FindAll((PitchData x) => x.Unlocked).Count;
+		return GetCategoryData(_Category).ToList().FindAll((UnlockableData x) => x.Unlocked).Count;
 	}
 
 	public void SetRandom(ShopView.EShopCategory _Category)

@@ -156,7 +156,7 @@ public class InventoryTracker
 
 	private void OnBumpEnemy(Player _Player)
 	{
-		if (_Player != null && _Player.PlayerType == EPlayerType.Player)
+		if (_Player != null && _Player.PlayerType == PlayerType.Human)
 		{
 			IncreaseUnlockProgression(1f, EUnlockingMethod.TACKLE);
 		}
@@ -164,7 +164,7 @@ public class InventoryTracker
 
 	private void OnInterceptBall(Player _Player)
 	{
-		if (_Player != null && _Player.PlayerType == EPlayerType.Player)
+		if (_Player != null && _Player.PlayerType == PlayerType.Human)
 		{
 			IncreaseUnlockProgression(1f, EUnlockingMethod.INTERCEPTION);
 		}
@@ -175,14 +175,14 @@ public class InventoryTracker
 		// m_PossessionTime of 0 means no pickup is recorded. Example: picked up at yard 20 at
 		// t=10s and lost at yard 55 at t=14s adds 4 possession and 35 distance. Distance is
 		// clamped to 0–100, so backward runs add nothing.
-		if (_LastHolder != null && _LastHolder.PlayerType == EPlayerType.Player && m_PossessionTime - Mathf.Epsilon > 0f)
+		if (_LastHolder != null && _LastHolder.PlayerType == PlayerType.Human && m_PossessionTime - Mathf.Epsilon > 0f)
 		{
 			IncreaseUnlockProgression(Time.time - m_PossessionTime, EUnlockingMethod.BALL_POSSESSION);
 			IncreaseUnlockProgression(Mathf.Clamp(_YardPosition - m_PickUpBallAt, 0f, 100f), EUnlockingMethod.DISTANCE);
 			m_PossessionTime = 0f;
 			m_PickUpBallAt = 0f;
 		}
-		else if (_Holder != null && _Holder.PlayerType == EPlayerType.Player)
+		else if (_Holder != null && _Holder.PlayerType == PlayerType.Human)
 		{
 			m_PossessionTime = Time.time;
 			m_PickUpBallAt = _YardPosition;
@@ -191,7 +191,7 @@ public class InventoryTracker
 
 	private void OnTouchDown(Team _Team, Player _Player)
 	{
-		if (_Player != null && _Player.PlayerType == EPlayerType.Player)
+		if (_Player != null && _Player.PlayerType == PlayerType.Human)
 		{
 			IncreaseUnlockProgression(1f, EUnlockingMethod.SCORE_TOUCHDOWN);
 			if (m_GameManager.IsGoldenGoal())

@@ -181,7 +181,7 @@ public class MainCamera : SingletonMB<MainCamera>
 			// The lerp moves a fraction of the remaining distance each step. For example, 0.02 *
 			// 10 = 0.2 while the player moves, and 0.02 * 1.5 = 0.03 when still.
 			if (	(m_FsmManager.currentPhase == GamePhase.KICKOFF) ||
-					(m_FsmManager.currentPhase == GamePhase.INIT))
+					(m_FsmManager.currentPhase == GamePhase.GAME))
 			{
 				float _MoveSpeed = (m_Player.m_MoveSystem.m_PhysicBody.MovementActive) ? m_SpeedMax : m_SpeedMin;
 				Vector3 _NewPosition = Vector3.Lerp(m_Transform.position, m_Player.transform.position.Flat(), Time.fixedDeltaTime * _MoveSpeed);

@@ -59,7 +59,9 @@ public class MoveSystem : MonoBehaviour
 
 
         Controller controller = GetComponent<Controller>();
+        controller.OnDirectionReceived -= OnDirectionReceived;
         controller.OnDirectionReceived += OnDirectionReceived;
+        controller.OnInputUp -= OnInputUp;
         controller.OnInputUp += OnInputUp;
 
         m_AnimatorController = GetComponent<AnimatorController>();
@@ -126,9 +128,9 @@ public class MoveSystem : MonoBehaviour
 
     private void OnTackleResult(CollisionData _CollisionData, TackleResult _Result)
     {
-        // A parry still notifies a human player of the bump, but only a clean success fires the
+        // A draw still notifies a human player of the bump, but only a clean success fires the
         // bump booster.
-        if (_Result == TackleResult.Success || _Result == TackleResult.Parry)
+        if (_Result == TackleResult.Success || _Result == TackleResult.Draw)
         {
             if (m_Player.PlayerType == PlayerType.Human)
             {
@@ -136,7 +138,7 @@ public class MoveSystem : MonoBehaviour
             }
 
 
-            if (_Result != TackleResult.Parry)
+            if (_Result != TackleResult.Draw)
             {
                 m_BumpBooster.Active();
             }

@@ -143,7 +143,7 @@ public class MyselfAdsManager : MonoBehaviour
 
 
 
-        if (FreeGems.instance.getTime <= 12)
+        if (FreeGems.instance.getTime < 12)
         {
             Debug.Log("领奖励");
 
@@ -181,11 +181,11 @@ public class MyselfAdsManager : MonoBehaviour
         
         Debug.Log("双倍星星奖励领取");
 
-        m_RankingManager1.EarnXP(m_RankingManager1.m_GameManager.GetXPGain(Voodoo.Core.MatchResult.Success), true);
+        m_RankingManager1.EarnXP(m_RankingManager1.m_GameManager.GetXPGain(MatchResult.Success), true);
 
         rvDoubleXP_But.SetActive(false);
 
-        Dalmevan.LevelViews.RankingView.instance.JieWei();
+        Dalmevan.LevelViews.RankingView.Instance.JieWei();
     }
 
     public void CommonVideoShow()

@@ -371,7 +371,7 @@ public class PhysicBody : MonoBehaviour
 
     private void OnBumpSuccess(CollisionData _CollisionData, TackleResult _Result)
     {
-        OnTackleResult(_CollisionData, TackleResult.Success);
+        OnTackleResult(_CollisionData, _Result);
     }
 
     private void OnBumpFrontSuperior(CollisionData _CollisionData)

@@ -144,7 +144,7 @@ public class PitchManager : SingletonMB<PitchManager>
     {
         switch (_Gamephase)
         {
-            case GamePhase.COOLDOWN:
+            case GamePhase.GAME:
                 // -1 marks no equipped pitch, so a random owned one is used instead.
                 if (m_InventoryManager.GetEquippedID(ShopView.EShopCategory.PITCH) == -1)
                 {

@@ -43,13 +43,16 @@ public class PlayerFxController : MonoBehaviour
     private const float m_DashFillUpSpeed = 1f;
 
     /// <summary>
-    /// Must be called before any event fires; it caches sibling components and subscribes to them.
+    /// Must be called before any event fires; it caches sibling components and subscribes to them
+    /// once. Later calls only replace the booster data.
     /// </summary>
     public void Initialize(BoosterData _BumpBooster, BoosterData _DodgeBooster)
     {
 
         m_BumpBoosterData = _BumpBooster;
         m_DodgeBoosterData = _DodgeBooster;
+        if (m_Player != null)
+            return;
 
         m_Player = GetComponent<Player>();
         m_PhysicBody = GetComponent<PhysicBody>();
@@ -110,7 +113,7 @@ public class PlayerFxController : MonoBehaviour
     private void OnTackleResult(CollisionData _CollisionData, TackleResult _Result)
     {
         // The boost effect plays only for players in the "WithBumpBoost" cohort.
-        if (_Result == TackleResult.Success && m_BumpBoosterData.m_IsBoostActive && DalmevanSauce.GetPlayerCohort() == "WithBumpBoost")
+        if (_Result == TackleResult.Success && m_BumpBoosterData.m_IsBoostActive && VoodooSauce.GetPlayerCohort() == "WithBumpBoost")
         {
             m_FxBoosting.Play();
             m_FxManager.SlowTime(0.1f);
@@ -126,7 +129,7 @@ public class PlayerFxController : MonoBehaviour
     private void OnDodge(Player _Dodger)
     {
         // Dodge feedback is limited to the "WithDodgeBoost" cohort with an active dodge boost.
-        if (m_DodgeBoosterData.m_IsBoostActive && DalmevanSauce.GetPlayerCohort() == "WithDodgeBoost")
+        if (m_DodgeBoosterData.m_IsBoostActive && VoodooSauce.GetPlayerCohort() == "WithDodgeBoost")
         {
             HapticFeedback.DoHaptic(HapticFeedback.HapticForce.Heavy);
             m_FxBoosting.Play();

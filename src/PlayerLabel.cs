@@ -47,7 +47,7 @@ public class PlayerLabel : MonoBehaviour
     /// </summary>
     void GetDisplayMode()
     {
-        switch (DalmevanSauce.GetPlayerCohort())
+        switch (VoodooSauce.GetPlayerCohort())
         {
             case "With_FakeIo_TeamMembersName":
                 m_DisplayMode = EDisplayMode.ALL;

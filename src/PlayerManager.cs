@@ -86,12 +86,12 @@ public class PlayerManager : SingletonMB<PlayerManager> {
     }
 
     /// <summary>
-    /// While the tournament runs, both teams come from it. Once it is complete, team A falls back
-    /// to the saved player data and team B to random data. Banners and opponent skins are refreshed
+    /// While the tournament runs, both teams come from it. Otherwise team A falls back to the
+    /// saved player data and team B to random data. Banners and opponent skins are refreshed
     /// before OnTeamCreated fires, so listeners see the final teams.
     /// </summary>
     private void OnGameStart() {
-        if (m_TournamentManager.m_State != TournamentManager.State.TournamentComplete) {
+        if (m_TournamentManager.m_State == TournamentManager.EState.PLAYING) {
             m_TeamAInfos = m_TournamentManager.GetPlayerTeam();
             m_TeamBInfos = m_TournamentManager.GetCurrentEnemyTeam();
         } else {
@@ -276,7 +276,7 @@ public class PlayerManager : SingletonMB<PlayerManager> {
     private void OnGamePhaseChanged(GamePhase _Gamephase) {
         if(_Gamephase == GamePhase.GAME) {
             // Colour changes are only followed outside a match. The handler is dropped when GAME
-            // starts and added again at INITIALIZATION. The flag keeps it from being added twice.
+            // starts and added again at MAIN_MENU. The flag keeps it from being added twice.
             if(m_RegisterToColorChange) {
                 m_InventoryManager.OnTeamColorChanged -= OnTeamColorChanged;
                 m_RegisterToColorChange = false;
@@ -294,7 +294,7 @@ public class PlayerManager : SingletonMB<PlayerManager> {
             DisplayPlayers(false);
         }
 
-        if(_Gamephase == GamePhase.INITIALIZATION) {
+        if(_Gamephase == GamePhase.MAIN_MENU) {
             if(m_TeamAInfos == null) m_TeamAInfos = new TeamInfos();
             m_TeamAInfos.LoadPlayerData();
 

@@ -4,7 +4,7 @@ using UnityEngine;
 public class RemoteManager : MonoBehaviour
 {
     [HideInInspector]
-    public RemoteSettings remoteSettings;
+    public RemoteTool.RemoteSettings remoteSettings;
     [ReadOnly]
     public string actualCohort;
 
@@ -18,7 +18,7 @@ public class RemoteManager : MonoBehaviour
         {
             // Resources.Load returns null if no asset named RemoteSettings sits in a Resources
             // folder.
-            remoteSettings = Resources.Load<RemoteSettings>("RemoteSettings");
+            remoteSettings = Resources.Load<RemoteTool.RemoteSettings>("RemoteSettings");
         }
 
         // Index 0 takes the cohort from the remote key "VERSION", falling back to "WithoutPass".

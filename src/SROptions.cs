@@ -2,6 +2,10 @@ using System.ComponentModel;
 using System;
 using UnityEngine.SceneManagement;
 /// <summary>
+/// Callback when a single property on <see cref="SROptions"/> instance is changed.
+/// </summary>
+public delegate void SROptionsPropertyChanged(object sender, string propertyName);
+/// <summary>
 /// Debug option set exposed as one shared instance through Current; Category attributes group
 /// members under headings.
 /// </summary>
@@ -104,7 +108,7 @@ public class SROptions {
 
     [Category("BestOf3")]
     public void SetBestOfThree() {
-        VoodooSauce.SetPlayerCohort("With_AB12_BestOfThree60s");
+        VoodooSauce.SetPlayerCohort(Constants.ABTests.GameModes.c_BestOfThree60s);
     }
 
     [Category("WinStreak")]
@@ -114,12 +118,12 @@ public class SROptions {
 
     [Category("TwoHalves")]
     public void SetTwoHalves() {
-        VoodooSauce.SetPlayerCohort("With_AB10_TwoQuarters60s");
+        VoodooSauce.SetPlayerCohort(Constants.ABTests.GameModes.c_WithTwoQuarters60);
     }
 
     [Category("FourQuarters")]
     public void SetFourQuarters() {
-        VoodooSauce.SetPlayerCohort("With_AB11_FourQuarters40s");
+        VoodooSauce.SetPlayerCohort(Constants.ABTests.GameModes.c_FourQuarters40);
     }
 
     #region Move System

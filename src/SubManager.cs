@@ -51,6 +51,11 @@ public class SubManager : SingletonMB<SubManager>
 
 	private void Start()
 	{
+		// IAPManager lives across scenes, so the purchase service may be ready before this scene.
+		if (m_IAPManager != null && m_IAPManager.initialized)
+			Reload();
+		else if (m_IAPManager != null)
+			m_IAPManager.onInitSuccess += OnInitSuccess;
 	}
 
 	private void OnDestroy()

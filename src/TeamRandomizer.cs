@@ -28,7 +28,7 @@ public class TeamRandomizer : MonoBehaviour
     public CharacterData DefineCharacterData(Team _Team, PlayerType _PlayerType)
     {
         // The user always gets m_UserCaracs, whatever the team.
-        if (_PlayerType == PlayerType.User)
+        if (_PlayerType == PlayerType.Human)
         {
             return m_UserCaracs;
         }

@@ -180,8 +180,8 @@ public class TournamentManager : SingletonMB<TournamentManager>
         {
             CreateTeams();
         }
-        CheckTournamentColors();
         TournamentInfos.m_Teams[0].LoadPlayerData();
+        CheckTournamentColors();
         IsInTournament = true;
         m_State = EState.INITIALIZED;
     }

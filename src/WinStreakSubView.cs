@@ -204,7 +204,7 @@ public class WinStreakSubView : SubView
 
                 // Only the clamped next dot is marked as current; every other visible dot is
                 // marked as just played.
-                _MatchSeries[i].m_VisualMode = (i == nextLevel) ? MatchSerieDot.EDisplayMode.DisplayAsCurrent : MatchSerieDot.EDisplayMode.DisplayAsJustPlayed;
+                _MatchSeries[i].m_VisualMode = (i == nextLevel) ? MatchSerieDot.EDisplayMode.YELLOW : MatchSerieDot.EDisplayMode.BLACK;
 
                 if (i > step && i <= mastAdvancedStep)
                 {

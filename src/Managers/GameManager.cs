@@ -271,14 +271,16 @@ public class GameManager : SingletonMB<GameManager>
         {
             case MatchResult.Defeat:
             {
-                if (ExtraTimeActive)
-                    TransitionTo(GamePhase.EXTRATIME);
+                if (!ExtraTimeActive)
+                    goto default;
+                TransitionTo(GamePhase.EXTRATIME);
                 break;
             }
             case MatchResult.Draw:
             {
-                if (OverTimeActive)
-                    TransitionTo(GamePhase.OVERTIME);
+                if (!OverTimeActive)
+                    goto default;
+                TransitionTo(GamePhase.OVERTIME);
                 break;
             }
             default:
@@ -320,6 +322,7 @@ public class GameManager : SingletonMB<GameManager>
 
                 m_IsOverTime = true;
                 m_FsmManager.ChangePhase(GamePhase.OVERTIME);
+                m_ActionDelayer.DelayAction(2f, LoadKickOff);
                 break;
             }
             case GamePhase.EXTRATIME:

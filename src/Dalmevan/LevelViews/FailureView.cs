@@ -31,6 +31,7 @@ namespace Dalmevan.LevelViews
 
         public void OnContinueButton()
         {
+            m_FsmManager.AfterGame();
         }
 
         public void OnShowRV()

@@ -3,7 +3,7 @@ namespace Dalmevan.LevelViews
     using UnityEngine;
 
     /// <summary>
-    /// Main menu, visible only in the NONE and SUBSCRIPTION phases.
+    /// Main menu, visible only in the MAIN_MENU and SUBSCRIPTION phases.
     /// </summary>
     public class MainMenuView : View<MainMenuView>
     {
@@ -48,7 +48,7 @@ namespace Dalmevan.LevelViews
         protected override void OnGamePhaseChanged(GamePhase _Gamephase)
         {
             // Every other phase, including GAME, SHOP and CARREER, hides the menu.
-            if (_Gamephase == GamePhase.NONE || _Gamephase == GamePhase.SUBSCRIPTION)
+            if (_Gamephase == GamePhase.MAIN_MENU || _Gamephase == GamePhase.SUBSCRIPTION)
             {
                 Show();
             }

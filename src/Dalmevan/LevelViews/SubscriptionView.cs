@@ -60,7 +60,7 @@ namespace Dalmevan.LevelViews
 			m_CameraRender.SetActive(true);
 			base.Show();
 
-            DalmevanSauce.HideCrossPromo();
+            VoodooSauce.HideCrossPromo();
         }
 
 		void RefreshText()
@@ -71,9 +71,9 @@ namespace Dalmevan.LevelViews
 		public override void Hide()
 		{
 			base.Hide();
-			if (m_FsmManager.currentPhase == GamePhase.NONE)
+			if (m_FsmManager.currentPhase == GamePhase.MAIN_MENU)
 			{
-				DalmevanSauce.ShowCrossPromo(null, null);
+				VoodooSauce.ShowCrossPromo(null, null);
 			}
 			m_CameraRender.SetActive(false);
 		}
