@@ -208,6 +208,12 @@ namespace UnityEngine
 		internal static void Frame()
 		{
 			InFrame = true;
+			try { FrameBody(); }
+			finally { InFrame = false; }
+		}
+
+		static void FrameBody()
+		{
 			FrameCount++;
 			float step = StandIn.Loop.Step;
 			Time.unscaledDeltaTime = step;
@@ -262,7 +268,6 @@ namespace UnityEngine
 			PendingLoad = null;
 			load?.Invoke();
 			StandIn.InputDriver.EndFrame();
-			InFrame = false;
 		}
 
 		internal static void Quit()

@@ -46,7 +46,7 @@ namespace UnityEngine.SceneManagement
 		{
 			if (!Scenes.s_Builders.ContainsKey(sceneBuildIndex))
 				Debug.LogError("Scene " + sceneBuildIndex + " couldn't be loaded: it is not registered");
-			else if (Engine.InFrame)
+			else if (Engine.InFrame || Engine.Loading > 0)
 				Engine.PendingLoad = () => Apply(sceneBuildIndex);
 			else
 				Apply(sceneBuildIndex);
