@@ -67,6 +67,10 @@ public class Commands
 		{
 			m_Out.WriteLine("missing argument: " + _Line);
 		}
+		catch (Exception _Exception)
+		{
+			Debug.LogException(_Exception is TargetInvocationException && _Exception.InnerException != null ? _Exception.InnerException : _Exception);
+		}
 		return true;
 	}
 

@@ -23,5 +23,7 @@ public static partial class GameScene
 		BuildMatch(_Managers);
 		BuildMenus(_Canvas);
 		BuildMatchViews(_Canvas);
+		BuildMoney(_Managers, _Canvas);
+		BuildProgression(_Managers, _Canvas);
 	}
 }
