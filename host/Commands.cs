@@ -25,6 +25,7 @@ public class Commands
 	public static Commands Start(string _Cohort, string _Language, string _Prefs, TextWriter _Out)
 	{
 		World.Reset();
+		GameScene.ForgetSavedStatics();
 		PlayerPrefs.FilePath = _Prefs;
 		Application.systemLanguage = string.IsNullOrEmpty(_Language) ? SystemLanguage.English : (SystemLanguage)Enum.Parse(typeof(SystemLanguage), _Language);
 		VoodooSauce.SetPlayerCohort(_Cohort);

@@ -62,7 +62,10 @@ public static partial class GameScene
 			_Rank.exponet[i] = Resources.Load<Sprite>("Sprites/Rank" + i);
 		Buttons(_Menu, "OnPlayButton", "OnShopButton", "OnCarreerButton");
 
-		ShopView _Shop = View<ShopView>(_Canvas);
+		ShopView _Shop = Obj("ShopView", _Canvas, typeof(CanvasGroup)).AddComponent<ShopView>();
+		_Shop.m_RandomButton = Button(_Shop, "OnRandomButton").gameObject;
+		Buttons(_Shop, "OnColorButton", "OnCelebrationButton", "OnSkinButton", "OnBallButton", "OnPitchButton", "OnBackButton");
+		Fill(_Shop);
 
 		CarreerView _Carreer = View<CarreerView>(_Canvas);
 		StatItem _StatItem;
@@ -79,8 +82,10 @@ public static partial class GameScene
 		_Currency.gameObject.AddComponent<Animator>();
 		Buttons(_Currency, "OnIAPButton", "ShowSubscriptionPopup");
 
-		SubscriptionView _Subscription = View<SubscriptionView>(_Canvas);
-		Buttons(_Subscription, "OnQuitButton", "OnPurchaseButtonWeekly", "OnPurchaseButtonMonthly");
+		SubscriptionView _Subscription = Obj("SubscriptionView", _Canvas, typeof(CanvasGroup)).AddComponent<SubscriptionView>();
+		Set(_Subscription, "m_ButtonWeekly", Button(_Subscription, "OnPurchaseButtonWeekly"));
+		Set(_Subscription, "m_ButtonMonthly", Button(_Subscription, "OnPurchaseButtonMonthly"));
+		Buttons(Fill(_Subscription), "OnQuitButton");
 
 		IAPView _Store = View<IAPView>(_Canvas);
 		foreach (string _Product in s_Products)

@@ -25,5 +25,6 @@ public static partial class GameScene
 		BuildMatchViews(_Canvas);
 		BuildMoney(_Managers, _Canvas);
 		BuildProgression(_Managers, _Canvas);
+		BuildLabels();
 	}
 }

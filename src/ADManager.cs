@@ -442,10 +442,11 @@ public class ADManager : MonoBehaviour
 
 
         print("==onVideoComplete==");
-        // action takes priority; adcallback is used only when no action is set.
+        // action takes priority and is paid once per request; adcallback is used only when no action is set.
         if (action != null)
         {
             action();
+            action = null;
         }
         else if (adcallback!=null)
         {

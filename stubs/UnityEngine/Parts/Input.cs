@@ -13,8 +13,8 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
+		public Vector2 position { get; }
+		public Vector2 deltaPosition { get; }
 	}
 
 	public static class Input

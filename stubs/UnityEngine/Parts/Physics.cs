@@ -97,11 +97,11 @@ namespace UnityEngine.StandIn
 		{
 			if (_DeltaTime > 0f && !float.IsInfinity(_DeltaTime))
 				foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>())
-					if (Active(rb.transform)) rb.Move(_DeltaTime);
+					rb.Move(_DeltaTime);
 
 			var shapes = new List<Shape>();
 			foreach (Collider c in Object.FindObjectsOfType<Collider>())
-				if (c.enabled && Active(c.transform) && (c is SphereCollider || c is BoxCollider)) shapes.Add(MakeShape(c));
+				if (c.enabled && (c is SphereCollider || c is BoxCollider)) shapes.Add(MakeShape(c));
 
 			var now = new HashSet<(Collider, Collider)>();
 			var enter = new List<(Shape, Shape)>();
@@ -127,12 +127,6 @@ namespace UnityEngine.StandIn
 			GameObject go = _To.c.gameObject;
 			go.SendMessage(_Message, _Arg, SendMessageOptions.DontRequireReceiver);
 			if (_To.rb != null && _To.rb.gameObject != go) _To.rb.gameObject.SendMessage(_Message, _Arg, SendMessageOptions.DontRequireReceiver);
-		}
-
-		static bool Active(Transform _T)
-		{
-			for (; _T != null; _T = _T.parent) if (!_T.gameObject.activeSelf) return false;
-			return true;
 		}
 
 		static bool Interacts(Shape _A, Shape _B)
