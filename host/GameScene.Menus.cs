@@ -33,10 +33,6 @@ public static partial class GameScene
 	private static void BuildManagers(Transform _Root)
 	{
 		Obj("FSMManager", _Root, typeof(FSMManager));
-		GameManager _Game = Obj("GameManager", _Root).AddComponent<GameManager>();
-		Set(_Game, "m_OverTimeActive", true);
-		Set(_Game, "m_ExtraTimeActive", true);
-		Set(_Game, "m_ExtraTimeDuration", 15);
 		Obj("GameModeManager", _Root, typeof(GameModeManager), typeof(UserSkillTracker));
 		Obj("TournamentManager", _Root, typeof(TournamentManager));
 		Obj("InventoryManager", _Root, typeof(InventoryManager));

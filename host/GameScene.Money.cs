@@ -41,9 +41,7 @@ public static partial class GameScene
 		_Ads.currencyView_Panel = _Free.gameObject;
 		_Ads.containerBut = _StoreButton;
 		_Ads.m_RankingManager1 = Object.FindObjectOfType<RankingManager>();
-		if (Object.FindObjectOfType<TimeStopView>() is TimeStopView _TimeStop && _TimeStop.m_RvAnimBtn != null)
-			_Ads.rvAnim_But = _TimeStop.m_RvAnimBtn;
-		if (Object.FindObjectOfType<RankingView>() is RankingView _Ranking && _Ranking.buttonRV != null)
-			_Ads.rvDoubleXP_But = _Ranking.buttonRV;
+		_Ads.rvAnim_But = Object.FindObjectOfType<TimeStopView>().m_RvAnimBtn;
+		_Ads.rvDoubleXP_But = Object.FindObjectOfType<RankingView>().buttonRV;
 	}
 }

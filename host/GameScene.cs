@@ -26,5 +26,6 @@ public static partial class GameScene
 		BuildMoney(_Managers, _Canvas);
 		BuildProgression(_Managers, _Canvas);
 		BuildLabels();
+		BuildShop(_Canvas);
 	}
 }

@@ -1,6 +1,8 @@
 // Stand-in for UnityEngine's renderers, materials, sprites, audio, Animator, ParticleSystem and Gizmos (Unity engine is
 // absent): nothing is drawn or played; each component records what it is told (Animator.playedState is a stand-in extra
-// holding the last state given to Play). Renderer.material(s) instantiate the renderer's materials on first access.
+// holding the last state given to Play; Animator.startEvents, another, names the animation events at the start of its
+// entry clip: they are sent to its GameObject each time it starts playing, i.e. becomes active and
+// enabled). Renderer.material(s) instantiate the renderer's materials on first access.
 using System;
 
 namespace UnityEngine
@@ -79,6 +81,23 @@ namespace UnityEngine
 		public AnimatorCullingMode cullingMode { get => m_CullingMode; set => m_CullingMode = value; }
 		public string playedState => m_PlayedState;
 		public void Play(string _StateName) => m_PlayedState = _StateName;
+		public string[] startEvents;
+		bool m_Playing;
+		static readonly System.Collections.Generic.List<Animator> s_All = new System.Collections.Generic.List<Animator>();
+		static Animator() { StandIn.Loop.OnFrame += Tick; }
+		public Animator() { s_All.Add(this); }
+		static void Tick()
+		{
+			s_All.RemoveAll(a => a.m_Destroyed || a.m_GameObject != null && a.m_GameObject.m_Asset);
+			foreach (Animator a in s_All.ToArray())
+			{
+				bool was = a.m_Playing;
+				a.m_Playing = a.isActiveAndEnabled;
+				if (a.m_Playing && !was && a.startEvents != null)
+					foreach (string e in a.startEvents)
+						a.gameObject.SendMessage(e, SendMessageOptions.DontRequireReceiver);
+			}
+		}
 	}
 
 	public enum ParticleSystemStopBehavior { StopEmittingAndClear, StopEmitting }

@@ -1,0 +1,121 @@
+using System;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+public class MoneyTests
+{
+	private static readonly string[] s_FreeVideo = { "click OnIAPButton", "click OnLookAdsFreeGems", "message ADManager onVideoComplete" };
+
+	private static int Gems(Session _Session)
+	{
+		return int.Parse(Regex.Match(_Session.Run("wait 3", "show"), @"\[CurrencyView\] (\d+)").Groups[1].Value);
+	}
+
+	private static void WatchVideos(Session _Session, int _Count)
+	{
+		for (int i = 0; i < _Count; i++)
+			_Session.Run(s_FreeVideo);
+	}
+
+	[Fact]
+	public void StorePurchaseStaysUnpaidAndShowsTheFailure()
+	{
+		Session _Session = new Session();
+		Assert.Contains("[IAPView] 今天已观看（0/12)次  buttons: Buy_noads, Buy_diamond1", _Session.Run("click OnIAPButton", "show"));
+		Assert.Contains("[RewardView] 购买失败 | OK", _Session.Run("click Buy_diamond5", "show"));
+		Assert.Equal(0, Gems(_Session));
+		Assert.DoesNotContain("[IAPView]", _Session.Run("click OnContinueButton", "click OnClose", "show"));
+	}
+
+	[Fact]
+	public void FreeGemsVideoIsPaidWhenThePhoneAnswers()
+	{
+		Session _Session = new Session();
+		_Session.Run("click OnIAPButton", "click OnLookAdsFreeGems");
+		Assert.Equal(0, Gems(_Session));
+		string _Shown = _Session.Run("message ADManager onVideoComplete", "wait 3", "show");
+		Assert.Contains("[CurrencyView] 200", _Shown);
+		Assert.Contains("[FreeGemsRewardView] 你收到了 | 200  buttons: OnCloseRewardView", _Shown);
+		Assert.DoesNotContain("[FreeGemsRewardView]", _Session.Run("click OnCloseRewardView", "show"));
+		Assert.Contains("已看1/30次", _Session.Run("click ShowSubscriptionPopup", "show"));
+		_Session.Run("message ADManager onVideoComplete");
+		Assert.Equal(200, Gems(_Session));
+	}
+
+	[Fact]
+	public void ThirteenthVideoOfADayPaysNothing()
+	{
+		Session _Session = new Session();
+		WatchVideos(_Session, 12);
+		Assert.Equal(4 * 200 + 8 * 100, Gems(_Session));
+		Assert.Contains("今天已观看（12/12)次", _Session.Run("click OnIAPButton", "show"));
+		_Session.Run("click OnLookAdsFreeGems", "message ADManager onVideoComplete", "message MyselfAdsManager AddFreeGems 100");
+		Assert.Equal(1600, Gems(_Session));
+	}
+
+	[Fact]
+	public void SubscriptionPopupOpensFromTheHudAndClosesWithoutGranting()
+	{
+		Session _Session = new Session();
+		string _Shown = _Session.Run("click ShowSubscriptionPopup", "show");
+		Assert.Contains("[SubscriptionView] 已看0/30次  buttons: OnPurchaseButtonWeekly, OnPurchaseButtonMonthly, OnQuitButton", _Shown);
+		_Session.Run("click OnPurchaseButtonWeekly", "click OnPurchaseButtonMonthly");
+		Assert.Equal(0, Gems(_Session));
+		Assert.DoesNotContain("[SubscriptionView]", _Session.Run("click OnQuitButton", "show"));
+	}
+
+	[Fact]
+	public void GemsSurviveARestart()
+	{
+		Session _Session = new Session();
+		_Session.Run("message MyselfAdsManager AddFreeGems 100");
+		Assert.Equal(200, Gems(_Session));
+		Assert.Equal(200, Gems(_Session.Restart()));
+	}
+
+	[Fact]
+	public void PurchasePaysOnlyAfterTheTestsOwnCall()
+	{
+		Session _Session = new Session();
+		_Session.Run("click OnIAPButton", "click Buy_diamond1", "click OnContinueButton");
+		Assert.Equal(0, Gems(_Session));
+		VoodooSauce.PayNextPurchase();
+		Assert.Contains("[RewardView] 你的收到了 | 450", _Session.Run("click OnIAPButton", "click Buy_diamond1", "show"));
+		Assert.Equal(450, Gems(_Session));
+		Assert.NotNull(GameObject.Find("BannerBackground"));
+		_Session.Run("click OnContinueButton", "click Buy_noads");
+		Assert.False(VoodooSauce.IsPremium());
+		VoodooSauce.PayNextPurchase();
+		Assert.Contains("[RewardView] NO-ADS PURCHASED!", _Session.Run("click OnContinueButton", "click Buy_noads", "show"));
+		Assert.True(VoodooSauce.IsPremium());
+		Assert.Null(GameObject.Find("BannerBackground"));
+	}
+
+	[Fact]
+	public void FreeGemsLimitResetsOnTheNextDay()
+	{
+		Session _Session = new Session();
+		PlayerPrefs.SetInt("GetNum", 12);
+		PlayerPrefs.SetString("SignData", DateTime.Now.ToString());
+		_Session.Run("click OnIAPButton", "click OnClose", "message MyselfAdsManager AddFreeGems 100");
+		Assert.Equal(0, Gems(_Session));
+		PlayerPrefs.SetString("SignData", DateTime.Now.AddDays(-1).ToString());
+		Assert.Contains("今天已观看（0/12)次", _Session.Run("click OnIAPButton", "show"));
+		_Session.Run("click OnLookAdsFreeGems", "message ADManager onVideoComplete");
+		Assert.Equal(200, Gems(_Session));
+		Assert.Equal(1, PlayerPrefs.GetInt("GetNum"));
+	}
+
+	[Fact]
+	public void DailyRewardIsPaidOnceADay()
+	{
+		Session _Session = new Session();
+		Assert.Equal(0, Gems(_Session));
+		PlayerPrefs.SetString("LastLoginSub", DateTime.Now.AddDays(-1).ToString("D"));
+		_Session = _Session.Restart();
+		Assert.Contains("[RewardView] 你的收到了 | 100", _Session.Run("show"));
+		Assert.Equal(100, Gems(_Session));
+		Assert.Equal(100, Gems(_Session.Restart()));
+	}
+}
