@@ -90,10 +90,10 @@ public class Commands
 			m_Out.WriteLine("click refused: no active button " + _Name);
 			return;
 		}
-		Button _Button = _Buttons.FirstOrDefault(b => b.interactable && Visible(b.transform));
+		Button _Button = _Buttons.FirstOrDefault(b => b.enabled && b.interactable && Visible(b.transform));
 		if (_Button == null)
 		{
-			m_Out.WriteLine("click refused: " + _Name + (_Buttons.Any(b => !b.interactable) ? " is not interactable" : " is hidden"));
+			m_Out.WriteLine("click refused: " + _Name + (_Buttons.Any(b => !b.enabled || !b.interactable) ? " is not interactable" : " is hidden"));
 			return;
 		}
 		m_Out.WriteLine("clicked " + Path(_Button.transform));
@@ -222,7 +222,7 @@ public class Commands
 		if (_Tmp != null && !string.IsNullOrEmpty(_Tmp.text))
 			_Texts.Add(_Tmp.text);
 		Button _Button = _Transform.GetComponent<Button>();
-		if (_Button != null && _Button.interactable && (_Group == null || _Group.interactable))
+		if (_Button != null && _Button.enabled && _Button.interactable && (_Group == null || _Group.interactable))
 			_Buttons.Add(_Transform.name);
 		foreach (Transform _Child in _Transform)
 			Collect(_Child, _Texts, _Buttons);

@@ -61,7 +61,9 @@ public static partial class GameScene
 		_Pitches.m_SelectionType = ESelectionType.PLAYER_SELECTED;
 		_Pitches.m_PitchBase = Fill(Add<PitchBase>("PitchBase", _Pitches.transform));
 		Set(_Pitches, "m_RandomPitches", Resources.LoadAll<PitchData>("Customization/Pitches"));
-		Transform _Limits = Obj("PitchLimit", _Root, typeof(PitchLimit)).transform;
+		// The walls' trigger messages reach PitchLimit through the root's Rigidbody, as in Unity.
+		Transform _Limits = Obj("PitchLimit", _Root, typeof(PitchLimit), typeof(Rigidbody)).transform;
+		_Limits.GetComponent<Rigidbody>().isKinematic = true;
 		foreach (string _Side in new[] { "Right", "Left", "Front", "Back", "Top", "Bottom" })
 			Add<BoxCollider>(_Side, _Limits).isTrigger = true;
 

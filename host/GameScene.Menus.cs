@@ -45,7 +45,7 @@ public static partial class GameScene
 		Set(_Sub, "m_DiamondsRewardEveryday", 100);
 		SettingsView _Settings = Obj("SettingsView", _Root).AddComponent<SettingsView>();
 		_Settings.bgmSound = Obj("bgmSound", _Settings.transform, typeof(AudioSource));
-		Fill(Obj("MyselfAdsManager", _Root).AddComponent<MyselfAdsManager>());
+		Obj("MyselfAdsManager", _Root, typeof(MyselfAdsManager));
 		Obj("SkipRVByCurrencyButton", _Root, typeof(SkipRVByCurrencyButton));
 	}
 
@@ -69,7 +69,7 @@ public static partial class GameScene
 			_StatItem = Fill(Obj("StatItem", null).AddComponent<StatItem>());
 		Set(_Carreer, "m_StatPrefab", _StatItem.gameObject);
 		InputField _Name = Add<InputField>("NameField", _Carreer.transform);
-		_Name.onEndEdit.AddListener(_Carreer.OnNameChanged);
+		_Name.onValueChanged.AddListener(_Carreer.OnNameChanged);
 		NicknameInputField _Nickname = _Name.gameObject.AddComponent<NicknameInputField>();
 		_Name.onValueChanged.AddListener(_Nickname.OnValueChanged);
 		Buttons(_Carreer, "OnContinueButton", "OnStartButton");

@@ -40,6 +40,7 @@ public class CameraShake : SingletonMB<CameraShake>
         }
 
         Sequence _Sequence = DOTween.Sequence();
+        _Sequence.SetUpdate(UpdateType.Manual, true);
         // Five 0.05 second steps, 0.25 seconds in total, always ending back at the local origin.
         _Sequence.Append(transform.DOLocalMove(new Vector3(power, 0, 0), 0.05f).SetUpdate(UpdateType.Manual, true));
         _Sequence.Append(transform.DOLocalMove(new Vector3(power, 0, power), 0.05f).SetUpdate(UpdateType.Manual, true));

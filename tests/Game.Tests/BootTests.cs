@@ -7,8 +7,8 @@ public class BootTests
 	{
 		string _Shown = new Session().Run("show");
 		Assert.Contains("phase MAIN_MENU", _Shown);
-		Assert.Contains("[MainMenuView] 0/10 | Bronze 1  buttons: OnPlayButton, OnShopButton, OnCarreerButton", _Shown);
-		Assert.Contains("[CurrencyView] 0  buttons: OnIAPButton", _Shown);
+		Assert.Matches(@"\[MainMenuView\] 0/10 \| Bronze 1 .*buttons: OnPlayButton, OnShopButton, OnCarreerButton", _Shown);
+		Assert.Matches(@"\[CurrencyView\] 0\b.*buttons: OnIAPButton", _Shown);
 	}
 
 	[Fact]

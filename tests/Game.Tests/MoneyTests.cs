@@ -12,6 +12,13 @@ public class MoneyTests
 		return int.Parse(Regex.Match(_Session.Run("wait 3", "show"), @"\[CurrencyView\] (\d+)").Groups[1].Value);
 	}
 
+	/// <summary>Team A scores (the Ball's touchdown event stands in for the play) and the break is skipped.</summary>
+	private static string Touchdown(Session _Session)
+	{
+		Ball.Instance.OnTouchDown(Team.A, null);
+		return _Session.Run("wait 3", "show", "click OnSkip", "wait 1", "show");
+	}
+
 	private static void WatchVideos(Session _Session, int _Count)
 	{
 		for (int i = 0; i < _Count; i++)
@@ -52,6 +59,40 @@ public class MoneyTests
 		Assert.Contains("今天已观看（12/12)次", _Session.Run("click OnIAPButton", "show"));
 		_Session.Run("click OnLookAdsFreeGems", "message ADManager onVideoComplete", "message MyselfAdsManager AddFreeGems 100");
 		Assert.Equal(1600, Gems(_Session));
+	}
+
+	[Fact]
+	public void PhoneAdModeZeroHidesTheFreeGemsVideo()
+	{
+		Session _Session = new Session();
+		_Session.Run("message MyselfAdsManager GetJudgmentNumberAds 0", "click OnIAPButton");
+		Assert.True(MyselfAdsManager.instance.isAds_GG0);
+		Assert.DoesNotContain("OnLookAdsFreeGems", _Session.Run("show"));
+	}
+
+	[Fact]
+	public void DoubleStarAfterAWonMatchGrantsItsXPAgain()
+	{
+		Session _Session = new Session();
+		_Session.Run("click OnPlayButton", "wait 1");
+		for (int i = 0; i < 5; i++)
+			Touchdown(_Session);
+		Assert.Contains("[RankingView] +20 | Bronze 2  buttons: OnClickTowTimesReward", _Session.Run("wait 5", "show"));
+		int _XP = RankingManager.Instance.XP;
+		string _Shown = _Session.Run("click OnClickTowTimesReward", "message MyselfAdsManager DoubleStar 1", "wait 3", "show");
+		Assert.Equal(_XP + 20, RankingManager.Instance.XP);
+		Assert.Contains("[RankingView] +20 | Bronze 3" + Environment.NewLine, _Shown);
+	}
+
+	[Fact]
+	public void InterstitialCallbackResumesPlayAfterTheBreak()
+	{
+		Session _Session = new Session();
+		_Session.Run("click OnPlayButton", "wait 1");
+		string _Shown = Touchdown(_Session);
+		Assert.Contains("phase GAME_MODE_BREAK", _Shown);
+		Assert.Contains("clicked Canvas/GameModeView/OnSkip", _Shown);
+		Assert.Contains("phase KICKOFF", _Shown.Substring(_Shown.IndexOf("OnSkip")));
 	}
 
 	[Fact]

@@ -38,7 +38,7 @@ public class ServicesTests
 		string _Prefs = Path.Combine(Path.GetTempPath(), "prefs-sound-" + System.Guid.NewGuid().ToString("N") + ".json");
 		File.WriteAllText(_Prefs, "{\"soundSave\": 1}");
 		Session _Session = new Session("With_AB_Game60s", null, _Prefs);
-		_Session.Run("click OnPlayButton");
+		_Session.Run("option GoaldenGoal false", "click OnPlayButton");
 		SingletonMB<GameManager>.Instance.SetTime(2);
 		string _End = _Session.Run("wait 3", "show");
 		Assert.Contains("phase ENDTIME, time scale 0.07", _End);
@@ -78,23 +78,32 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void RemoteCohortIsReadFromTheAsset()
+	public void RemoteCohortIsReadFromTheAssetOrTheRemoteVersion()
 	{
 		new Session();
 		Assert.Equal("With_Control_V6", RemoteManager.instance.actualCohort);
+		RemoteManager.instance.remoteSettings.index = 0;
+		RemoteManager.instance.InitGame();
+		Assert.Equal("WithoutPass", RemoteManager.instance.actualCohort);
+		RemoteManager.instance.remoteSettings.index = 1;
 	}
 
 	[Fact]
-	public void CameraTakesEachPhasePose()
+	public void CameraHandAndParticlesFollowThePhases()
 	{
 		Session _Session = new Session();
+		ParticleSystem _Particles = Object.FindObjectOfType<MenuParticles>().GetComponentInChildren<ParticleSystem>();
 		string _Menu = _Session.Run("show");
 		Assert.Contains("phase MAIN_MENU, time scale 1", _Menu);
 		Assert.Contains("camera at (1.0, 24.9, 66.0) looking (-0.0, -0.0, -1.0)", _Menu);
+		Assert.DoesNotContain("[HandsLoop]", _Menu);
+		Assert.True(_Particles.isPlaying);
 		string _Kickoff = _Session.Run("click OnPlayButton", "show");
 		Assert.Contains("phase KICKOFF, time scale 1", _Kickoff);
 		Assert.Contains("camera at (0.0, 180.0, ", _Kickoff);
 		Assert.Contains("looking (0.0, -0.8, 0.6)", _Kickoff);
+		Assert.Contains("[HandsLoop] Tap to start", _Kickoff);
+		Assert.False(_Particles.isPlaying);
 	}
 
 	#endregion
@@ -176,6 +185,19 @@ public class ServicesTests
 		UnityEngine.StandIn.Loop.RunSeconds(0.6f);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(0.02f, Time.fixedDeltaTime);
+	}
+
+	[Fact]
+	public void CameraShakePlaysWhileTimeIsStopped()
+	{
+		new Session();
+		typeof(FXManager).GetMethod("OnGamePhaseChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(SingletonMB<FXManager>.Instance, new object[] { GamePhase.SUCCESS });
+		CameraShake _Shake = SingletonMB<CameraShake>.Instance;
+		_Shake.Shake(CameraShake.ShakePower.Heavy);
+		UnityEngine.StandIn.Loop.RunSeconds(0.1f);
+		Assert.NotEqual(Vector3.zero, _Shake.transform.localPosition);
+		UnityEngine.StandIn.Loop.RunSeconds(0.2f);
+		Assert.True(_Shake.transform.localPosition.magnitude < 1e-4f);
 	}
 
 	#endregion
