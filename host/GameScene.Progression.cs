@@ -13,10 +13,6 @@ public static partial class GameScene
 		CarreerView _Carreer = _Canvas.GetComponentInChildren<CarreerView>(true);
 		Text _UserName = _Carreer.transform.Find("m_UserName").GetComponent<Text>();
 		_Carreer.transform.Find("NameField").GetComponent<InputField>().onValueChanged.AddListener(t => _UserName.text = t);
-		// RandomizeStringList keeps itself (DontDestroyOnLoad) and must be a root, or the whole Managers root would survive a reload.
-		Transform _Names = _Root.Find("RandomizeStringList");
-		if (_Names != null)
-			_Names.SetParent(null, false);
 	}
 
 	/// <summary>Clears the static PersistentVariable caches (xp, career stats, nickname...): they read the prefs file again.</summary>

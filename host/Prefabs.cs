@@ -67,7 +67,8 @@ public static class Prefabs
 
 	private static GameObject Player()
 	{
-		GameObject _Root = Obj("Player", null, typeof(Player), typeof(PhysicBody), typeof(SphereCollider), typeof(Rigidbody), typeof(MoveSystem),
+		// PhysicBody brings its SphereCollider ([RequireComponent]).
+		GameObject _Root = Obj("Player", null, typeof(Player), typeof(PhysicBody), typeof(Rigidbody), typeof(MoveSystem),
 			typeof(DodgeDetector), typeof(AnimatorController), typeof(PlayerFxController));
 		SphereCollider _Collider = _Root.GetComponent<SphereCollider>();
 		_Collider.radius = 7;

@@ -53,7 +53,7 @@ public class ProgressionTests
 	}
 
 	[Fact]
-	public void CareerScreenListsTheStatsAndLeads()
+	public void CareerScreenListsTheStatsByCohortAndLeadsBackOrToAMatch()
 	{
 		Session _Session = new Session();
 		_Session.Run("click OnPlayButton");
@@ -65,6 +65,8 @@ public class ProgressionTests
 		Assert.Contains("[CarreerView] You | Matches played | 3 | Wins | 1 | 获胜率% | 33.3 | Best win streak | 1 | Touchdowns | 0 | Touchdowns per match | 0.0", _Shown);
 		Assert.Contains("phase MAIN_MENU", _Session.Run("click OnContinueButton", "show"));
 		Assert.Contains("phase KICKOFF", _Session.Run("click OnCarreerButton", "click OnStartButton", "show"));
+		Assert.Matches(@"\| Tackles \| \d+ \|", _Shown);
+		Assert.DoesNotContain("| Tackles |", new Session("With_AB_FourQuarters40s").Run("click OnCarreerButton", "show"));
 	}
 
 	[Fact]

@@ -104,6 +104,10 @@ public class ServicesTests
 		Assert.Contains("looking (0.0, -0.8, 0.6)", _Kickoff);
 		Assert.Contains("[HandsLoop] Tap to start", _Kickoff);
 		Assert.False(_Particles.isPlaying);
+		Animator _Hand = Object.FindObjectOfType<HandsLoop>().GetComponentInChildren<Animator>();
+		Assert.Equal("In", _Hand.playedState);
+		_Session.Run("drag 0 100 0.5", "wait 2");
+		Assert.Equal("Out", _Hand.playedState);
 	}
 
 	#endregion

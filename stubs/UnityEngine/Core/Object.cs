@@ -47,8 +47,10 @@ namespace UnityEngine
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject g = target as GameObject ?? (target as Component)?.gameObject;
-			if (g != null)
-				g.Root.m_Ddol = true;
+			if (g != null && g.transform.parent != null)
+				Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects");
+			else if (g != null)
+				g.m_Ddol = true;
 		}
 		public static Object FindObjectOfType(Type type) { return Engine.Find(type).FirstOrDefault(); }
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
