@@ -31,7 +31,7 @@ public class Commands
 		VoodooSauce.SetPlayerCohort(_Cohort);
 		GameScene.Register();
 		UnityEngine.SceneManagement.SceneManager.LoadScene(1);
-		Loop.Frame();
+		Settle();
 		return new Commands(_Out);
 	}
 
@@ -51,7 +51,7 @@ public class Commands
 				case "drag": Drag(Number(_Words[1]), Number(_Words[2]), Number(_Words[3])); break;
 				case "key":
 					InputDriver.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), _Words[1]));
-					Loop.Frame();
+					Settle();
 					break;
 				case "type": Type(_Words[1], _Words.Length > 2 ? _Rest.Substring(_Words[1].Length).Trim() : ""); break;
 				case "message": Message(_Words[1], _Words[2], _Words.Length > 3 ? string.Join(" ", _Words.Skip(3)) : null); break;
@@ -73,6 +73,13 @@ public class Commands
 			Debug.LogException(_Exception is TargetInvocationException && _Exception.InnerException != null ? _Exception.InnerException : _Exception);
 		}
 		return true;
+	}
+
+	/// <summary>The frame of an input and the next one, where a scene it loaded starts.</summary>
+	private static void Settle()
+	{
+		Loop.Frame();
+		Loop.Frame();
 	}
 
 	private static float Number(string _Text)
@@ -98,7 +105,7 @@ public class Commands
 		}
 		m_Out.WriteLine("clicked " + Path(_Button.transform));
 		_Button.onClick.Invoke();
-		Loop.Frame();
+		Settle();
 	}
 
 	private void Drag(float _DX, float _DY, float _Seconds)
@@ -123,7 +130,7 @@ public class Commands
 		_Field.text = _Text;
 		_Field.onEndEdit.Invoke(_Text);
 		m_Out.WriteLine("typed " + _Text);
-		Loop.Frame();
+		Settle();
 	}
 
 	private void Message(string _Object, string _Method, string _Argument)
@@ -138,7 +145,7 @@ public class Commands
 			_Target.SendMessage(_Method);
 		else
 			_Target.SendMessage(_Method, _Argument);
-		Loop.Frame();
+		Settle();
 	}
 
 	private void Option(string _Name, string _Value)
@@ -155,7 +162,7 @@ public class Commands
 			return;
 		}
 		m_Out.WriteLine("option " + _Name + (_Value != null ? " = " + _Value : " called"));
-		Loop.Frame();
+		Settle();
 	}
 
 	#endregion

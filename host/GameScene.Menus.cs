@@ -28,6 +28,8 @@ public static partial class GameScene
 		Localization _Localization = Obj("Localization", null).AddComponent<Localization>();
 		_Localization.actualPool = Resources.Load<LocalizationPool>("Data/LocalizationPool");
 		_Localization.forcedLanguage = "";
+		SettingsView _Settings = Obj("SettingsView", null).AddComponent<SettingsView>();
+		_Settings.bgmSound = Obj("bgmSound", _Settings.transform, typeof(AudioSource));
 	}
 
 	private static void BuildManagers(Transform _Root)
@@ -43,8 +45,6 @@ public static partial class GameScene
 		Set(_History, "m_HistoryMaxLenght", 20);
 		SubManager _Sub = Obj("SubManager", _Root).AddComponent<SubManager>();
 		Set(_Sub, "m_DiamondsRewardEveryday", 100);
-		SettingsView _Settings = Obj("SettingsView", _Root).AddComponent<SettingsView>();
-		_Settings.bgmSound = Obj("bgmSound", _Settings.transform, typeof(AudioSource));
 		Obj("MyselfAdsManager", _Root, typeof(MyselfAdsManager));
 		Obj("SkipRVByCurrencyButton", _Root, typeof(SkipRVByCurrencyButton));
 	}

@@ -36,9 +36,11 @@ public class MatchTests
 		Assert.Equal(PlayerType.Human, _Human.PlayerType);
 		Assert.Equal(6, Players(Team.B).Count);
 
-		// Screen up, turned by the camera, runs towards the opponents' end.
+		// Screen up, turned by the camera, runs towards the opponents' end; the camera rig follows.
+		float _CameraZ = Camera.main.transform.position.z;
 		_Session.Run("drag 0 400 0.9");
 		Assert.True(_Human.transform.position.z > -20f && Mathf.Abs(_Human.transform.position.x) < 10f, _Human.transform.position.ToString());
+		Assert.True(Camera.main.transform.position.z > _CameraZ + 20f);
 		for (int i = 0; i < 25 && FSMManager.Instance.currentPhase == GamePhase.KICKOFF; i++)
 			_Session.Run("wait 2");
 		int _A = GameManager.Instance.ScoreTeamA, _B = GameManager.Instance.ScoreTeamB;
@@ -46,6 +48,7 @@ public class MatchTests
 		_Shown = _Session.Run("show");
 		Assert.Contains("phase TOUCHDOWN, time scale 0.07", _Shown);
 		Assert.Matches(@"\[TimeStopView\] " + _A + " \\| " + _B + @" \| \d:\d\d \| Touchdown", _Shown);
+		Assert.DoesNotContain("| 1:29 |", _Shown);
 
 		_Shown = _Session.Run("click SkipDelayer", "show");
 		Assert.Contains("phase KICKOFF, time scale 1", _Shown);

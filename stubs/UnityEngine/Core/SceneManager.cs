@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.SceneManagement (Unity engine is absent): one scene at a time, built by the builder the host
-// registered (UnityEngine.StandIn.Scenes). LoadScene is applied at the end of the current frame, or at once outside a
-// frame: the scene's objects are destroyed (not DontDestroyOnLoad ones), the builder runs with Awake/OnEnable held back
+// registered (UnityEngine.StandIn.Scenes). LoadScene is applied at the end of the current (or next) frame, as in Unity:
+// the scene's objects are destroyed (not DontDestroyOnLoad ones), the builder runs with Awake/OnEnable held back
 // until it returns (as a Unity scene load), then the events fire.
 using System.Linq;
 using UnityEngine.Events;
@@ -46,10 +46,8 @@ namespace UnityEngine.SceneManagement
 		{
 			if (!Scenes.s_Builders.ContainsKey(sceneBuildIndex))
 				Debug.LogError("Scene " + sceneBuildIndex + " couldn't be loaded: it is not registered");
-			else if (Engine.InFrame || Engine.Loading > 0)
-				Engine.PendingLoad = () => Apply(sceneBuildIndex);
 			else
-				Apply(sceneBuildIndex);
+				Engine.PendingLoad = () => Apply(sceneBuildIndex);
 		}
 
 		static void Apply(int _Index)
