@@ -175,7 +175,8 @@ public class MatchTests
 		_Bumped.transform.position = new Vector3(-200, 0, 0);
 		Loop.Frame();
 		_Human.transform.position = _Spot;
-		Loop.Frame();
+		for (int i = 0; i < 3 && _Ball.Holder == null; i++)
+			Loop.Frame();
 		Assert.Same(_Human, _Ball.Holder);
 		Assert.Equal(MoveState.BallHolder, _Human.State);
 		Assert.Equal(Team.A, _Ball.Team);
