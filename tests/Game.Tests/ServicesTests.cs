@@ -1,6 +1,6 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
-using System.Text.RegularExpressions;
 using LocalizationTool;
 using Managers;
 using UnityEngine;
@@ -8,11 +8,6 @@ using Xunit;
 
 public class ServicesTests
 {
-	private static float CameraZ(string _Shown)
-	{
-		return float.Parse(Regex.Match(_Shown, @"camera at \([^,]+, [^,]+, ([-\d.]+)\)").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
-	}
-
 	#region Jobs through the scene
 
 	[Fact]
@@ -68,13 +63,20 @@ public class ServicesTests
 		Session _Session = new Session();
 		try
 		{
-			float _Released = CameraZ(_Session.Run("option AutoRun true", "click OnPlayButton", "drag 0 300 1", "show"));
-			Assert.True(CameraZ(_Session.Run("wait 1.5", "show")) > _Released + 50);
+			_Session.Run("click OnPlayButton", "drag 0 300 1");
+			Assert.Equal(0, Human().DesiredSpeed);
+			_Session.Run("option AutoRun true", "drag 0 300 1");
+			Assert.True(Human().DesiredSpeed > 0);
 		}
 		finally
 		{
 			SROptions.Current.AutoRun = false;
 		}
+	}
+
+	private static PhysicBody Human()
+	{
+		return Object.FindObjectsOfType<Player>().First(p => p.PlayerType == PlayerType.Human).m_MoveSystem.m_PhysicBody;
 	}
 
 	[Fact]

@@ -1,4 +1,4 @@
-// Drives the game scene as host/ does: a fresh engine, a temporary PlayerPrefs file, typed commands.
+// Drives the game scene as host/ does: a fresh engine, a temporary PlayerPrefs file, a fixed random seed, typed commands.
 using System;
 using System.IO;
 using Xunit;
@@ -16,6 +16,7 @@ public sealed class Session
 	{
 		PrefsPath = _Prefs ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
 		UnityEngine.Debug.Mute = true;
+		UnityEngine.Random.InitState(1);
 		m_Commands = Commands.Start(_Cohort, _Language, PrefsPath, m_Output);
 	}
 
