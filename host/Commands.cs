@@ -207,8 +207,6 @@ public class Commands
 
 	private void ShowView(Transform _View)
 	{
-		if (!Visible(_View) && !(_View.gameObject.activeSelf && _View.GetComponent<CanvasGroup>() is CanvasGroup g && g.alpha > 0))
-			return;
 		List<string> _Texts = new List<string>();
 		List<string> _Buttons = new List<string>();
 		Collect(_View, _Texts, _Buttons);

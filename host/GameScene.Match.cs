@@ -139,11 +139,11 @@ public static partial class GameScene
 		Fill(_Stop);
 
 		GameModeView _Modes = View<GameModeView>(_Canvas);
-		_Modes.m_TimeBreakSubView = Fill(Sub<TimeBreakSubView>(_Modes.transform));
-		BestOfSeriesSubView _Best = Sub<BestOfSeriesSubView>(_Modes.transform);
+		_Modes.m_TimeBreakSubView = Fill(Screen<TimeBreakSubView>(_Modes.transform));
+		BestOfSeriesSubView _Best = Screen<BestOfSeriesSubView>(_Modes.transform);
 		_Best.m_MatchSeries = Dots(_Best.transform, 3);
 		_Modes.m_BestOfSeriesSubView = Fill(_Best);
-		WinStreakSubView _Streak = Sub<WinStreakSubView>(_Modes.transform);
+		WinStreakSubView _Streak = Screen<WinStreakSubView>(_Modes.transform);
 		_Streak.m_MatchSeries = Dots(_Streak.transform, 5);
 		_Streak.m_Cursor = Cursor(_Streak.transform);
 		_Streak.m_RVButton = Fill(Button(_Modes, "OnRVButton", _Streak.transform).gameObject.AddComponent<RVButton>());
@@ -172,17 +172,6 @@ public static partial class GameScene
 		Fill(_Ranking);
 
 		Set(Obj("ActionDelayManager", _Canvas).AddComponent<ActionDelayManager>(), "m_ActionDelayPrefab", Resources.Load<GameObject>("Prefabs/ActionDelay"));
-	}
-
-	/// <summary>A screen whose game-script references the builder sets before calling Fill.</summary>
-	private static T Screen<T>(Transform _Canvas) where T : Component
-	{
-		return Obj(typeof(T).Name, _Canvas, typeof(CanvasGroup)).AddComponent<T>();
-	}
-
-	private static T Sub<T>(Transform _Parent) where T : Component
-	{
-		return Obj(typeof(T).Name, _Parent, typeof(CanvasGroup)).AddComponent<T>();
 	}
 
 	private static Sprite Sprite(string _Name)
@@ -217,7 +206,7 @@ public static partial class GameScene
 	/// <summary>The end-of-match result: one block per mode type (scores, series dots, streak dots with the cursor).</summary>
 	private static GameResultSubView Result(Transform _Parent)
 	{
-		GameResultSubView _Result = Sub<GameResultSubView>(_Parent);
+		GameResultSubView _Result = Screen<GameResultSubView>(_Parent);
 		_Result.m_TimeBreakGameObject = Obj("TimeBreak", _Result.transform);
 		Transform _Scores = _Result.m_TimeBreakGameObject.transform;
 		_Result.m_TeamAScoreText = Add<TMPro.TextMeshProUGUI>("m_TeamAScoreText", _Scores);

@@ -58,7 +58,7 @@ public static partial class GameScene
 			_Rank.exponet[i] = Resources.Load<Sprite>("Sprites/Rank" + i);
 		Buttons(_Menu, "OnPlayButton", "OnShopButton", "OnCarreerButton");
 
-		ShopView _Shop = Obj("ShopView", _Canvas, typeof(CanvasGroup)).AddComponent<ShopView>();
+		ShopView _Shop = Screen<ShopView>(_Canvas);
 		_Shop.m_RandomButton = Button(_Shop, "OnRandomButton").gameObject;
 		Buttons(_Shop, "OnColorButton", "OnCelebrationButton", "OnSkinButton", "OnBallButton", "OnPitchButton", "OnBackButton");
 		Fill(_Shop);
@@ -78,7 +78,7 @@ public static partial class GameScene
 		_Currency.gameObject.AddComponent<Animator>();
 		Buttons(_Currency, "OnIAPButton", "ShowSubscriptionPopup");
 
-		SubscriptionView _Subscription = Obj("SubscriptionView", _Canvas, typeof(CanvasGroup)).AddComponent<SubscriptionView>();
+		SubscriptionView _Subscription = Screen<SubscriptionView>(_Canvas);
 		Set(_Subscription, "m_ButtonWeekly", Button(_Subscription, "OnPurchaseButtonWeekly"));
 		Set(_Subscription, "m_ButtonMonthly", Button(_Subscription, "OnPurchaseButtonMonthly"));
 		Buttons(Fill(_Subscription), "OnQuitButton");

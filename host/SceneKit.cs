@@ -86,10 +86,16 @@ public static class SceneKit
 		return _Component;
 	}
 
-	/// <summary>A screen: a child of the canvas with a CanvasGroup and the view T, its plain references filled.</summary>
-	public static T View<T>(Transform _Canvas, string _Name = null) where T : Component
+	/// <summary>A screen or sub-view: a child named after T with a CanvasGroup and T; the builder sets its game-script
+	/// references, then calls Fill.</summary>
+	public static T Screen<T>(Transform _Parent) where T : Component
 	{
-		GameObject _Object = Obj(_Name ?? typeof(T).Name, _Canvas, typeof(CanvasGroup));
-		return Fill(_Object.AddComponent<T>());
+		return Obj(typeof(T).Name, _Parent, typeof(CanvasGroup)).AddComponent<T>();
+	}
+
+	/// <summary>A screen with its plain references filled at once.</summary>
+	public static T View<T>(Transform _Canvas) where T : Component
+	{
+		return Fill(Screen<T>(_Canvas));
 	}
 }

@@ -35,7 +35,7 @@ public class ShopView : View<ShopView>
     public Text m_CategoryText;
     public GameObject m_RandomButton;
     /// <summary>
-    /// Inactive cell (a Button with a Text) copied once per item, next to itself.
+    /// Inactive cell (a Button with a Text, and an Image for the icon) copied once per item, next to itself.
     /// </summary>
     public Button m_ItemTemplate;
 
@@ -167,9 +167,7 @@ public class ShopView : View<ShopView>
             Button l_Cell = GetCell(i);
             l_Cell.gameObject.SetActive(true);
             l_Cell.GetComponentInChildren<Text>().text = Describe(l_Items[i], i == l_EquippedID, i == m_PreviewID);
-            Image l_Icon = l_Cell.GetComponentInChildren<Image>();
-            if (l_Icon != null)
-                l_Items[i].Show(l_Icon);
+            l_Items[i].Show(l_Cell.GetComponentInChildren<Image>());
         }
 
         // Set last: every translation lookup (GetChallenge above) hides the progress bar.
@@ -189,8 +187,6 @@ public class ShopView : View<ShopView>
         Button l_Cell = Instantiate(m_ItemTemplate, m_ItemTemplate.transform.parent);
         l_Cell.gameObject.name = "ShopItem" + _Index;
         l_Cell.gameObject.SetActive(true);
-        if (l_Cell.GetComponentInChildren<Text>() == null)
-            l_Cell.gameObject.AddComponent<Text>();
         l_Cell.onClick.AddListener(() => OnItemButton(_Index));
         m_ItemCells.Add(l_Cell);
         return l_Cell;
