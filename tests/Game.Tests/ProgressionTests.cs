@@ -41,13 +41,13 @@ public class ProgressionTests
 	[Fact]
 	public void LostMatchRaisesXpAndKeepsItOverARestart()
 	{
-		Session _Session = new Session("With_AB_Game60s");
+		Session _Session = new Session("With_AB_Game60s", "ChineseSimplified");
 		_Session.Run("click OnPlayButton");
 		Touchdown(Team.B);
 		_Session.Run("click SkipDelayer", "message GameManager GameOver", "wait 3");
 		string _Shown = _Session.Run("click ContinueToDefeat", "wait 3", "show");
 		Assert.Contains("phase FAILURE", _Shown);
-		Assert.Contains("[RankingView] +1 | Bronze 1", _Shown);
+		Assert.Contains("[RankingView] +1 | 青铜 1", _Shown);
 		Assert.Equal(0.1f, Bar("RankingView", "m_ProgressBarFinal"), 2);
 		Assert.Contains("1/10 | Bronze 1", _Session.Restart().Run("show"));
 	}
