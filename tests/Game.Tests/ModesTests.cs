@@ -101,6 +101,10 @@ public class ModesTests
 			Assert.Contains(i < 4 ? "phase MAIN_MENU" : "phase TOURNAMENT_VICTORY", _Session.Run("click OnContinueButton", "show"));
 		}
 		Assert.Equal(TournamentManager.EState.WON, TournamentManager.Instance.m_State);
+		Assert.Matches(@"\[SuccessView\] .*buttons: OnContinueButton", _Session.Run("show"));
+		Assert.Contains("phase MAIN_MENU", _Session.Run("click OnContinueButton", "show"));
+		_Session.Run("click OnPlayButton");
+		Assert.Equal(0, TournamentManager.Instance.TournamentInfos.Step);
 	}
 
 	[Fact]

@@ -36,7 +36,7 @@ namespace Dalmevan.LevelViews
 
         public void OnContinueButton()
         {
-            if (m_TournamentManager.m_State == TournamentManager.EState.WON)
+            if (m_TournamentManager.m_State == TournamentManager.EState.WON && m_FsmManager.currentPhase == GamePhase.SUCCESS)
             {
                 Debug.Log("是第一行");
                 m_FsmManager.ChangePhase(GamePhase.TOURNAMENT_VICTORY);
@@ -60,7 +60,7 @@ namespace Dalmevan.LevelViews
 
         protected override void OnGamePhaseChanged(GamePhase _Gamephase)
         {
-            if (_Gamephase == GamePhase.SUCCESS)
+            if (_Gamephase == GamePhase.SUCCESS || _Gamephase == GamePhase.TOURNAMENT_VICTORY)
             {
                 Show(_Gamephase);
             }
