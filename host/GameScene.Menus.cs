@@ -57,6 +57,7 @@ public static partial class GameScene
 		for (int i = 0; i < _Rank.exponet.Length; i++)
 			_Rank.exponet[i] = Resources.Load<Sprite>("Sprites/Rank" + i);
 		Buttons(_Menu, "OnPlayButton", "OnShopButton", "OnCarreerButton");
+		Button(Object.FindObjectOfType<SettingsView>(), "OnSoundButton", _Menu.transform);
 
 		ShopView _Shop = Screen<ShopView>(_Canvas);
 		_Shop.m_RandomButton = Button(_Shop, "OnRandomButton").gameObject;

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using LocalizationTool;
@@ -30,10 +29,9 @@ public class ServicesTests
 	[Fact]
 	public void DrawnTimedMatchWithoutGoaldenGoalEndsWithoutOvertimeThenMusicFollowsTheSoundSetting()
 	{
-		string _Prefs = Path.Combine(Path.GetTempPath(), "prefs-sound-" + System.Guid.NewGuid().ToString("N") + ".json");
-		File.WriteAllText(_Prefs, "{\"soundSave\": 1}");
-		Session _Session = new Session("With_AB_Game60s", null, _Prefs);
-		_Session.Run("option GoaldenGoal false", "click OnPlayButton");
+		Session _Session = new Session("With_AB_Game60s");
+		_Session.Run("click OnSoundButton", "option GoaldenGoal false", "click OnPlayButton");
+		Assert.True(SettingsView.instance.bgmSound.GetComponent<AudioSource>().isPlaying);
 		SingletonMB<GameManager>.Instance.SetTime(2);
 		string _End = _Session.Run("wait 3", "show");
 		Assert.Contains("phase ENDTIME, time scale 0.07", _End);
@@ -42,9 +40,13 @@ public class ServicesTests
 		Assert.Contains("camera at (1.0, 4.0, 95.8)", _Result);
 		Assert.Equal(0, SingletonMB<GameManager>.Instance.ScoreTeamA);
 		Assert.Equal(0, SingletonMB<GameManager>.Instance.ScoreTeamB);
-		Assert.False(SettingsView.instance.bgmSound.GetComponent<AudioSource>().isPlaying);
 		Assert.Contains("phase MAIN_MENU, time scale 1", _Session.Run("click FailureView/OnContinueButton", "show"));
 		Assert.True(SettingsView.instance.bgmSound.GetComponent<AudioSource>().isPlaying);
+		_Session = _Session.Restart();
+		Assert.True(SettingsView.instance.bgmSound.GetComponent<AudioSource>().isPlaying);
+		_Session.Run("click OnSoundButton");
+		Assert.False(SettingsView.instance.bgmSound.GetComponent<AudioSource>().isPlaying);
+		Assert.Equal(0, PlayerPrefs.GetInt("soundSave", 1));
 	}
 
 	[Fact]
