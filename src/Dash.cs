@@ -64,8 +64,8 @@ public class Dash
     {
         bool l_IsDashReady = _CurrentProgress >= 1f && !IsDashing;
 
-        // Readiness latches: once true, only ResetDash or InitializeDash clear it. This makes the
-        // animation and haptic play once per charge.
+        // Readiness latches: once true, only a fired dash, ResetDash or InitializeDash clear it.
+        // This makes the animation and haptic play once per charge.
         if (IsDashReady == true)
             return;
 
@@ -102,6 +102,7 @@ public class Dash
     {
         m_PhysicBody.RotationActive = false;
         IsDashing = true;
+        IsDashReady = false;
         // This triples the current speed for m_DashDuration. ResetDash then sets the speed to half
         // of MaxSpeed.
         m_PhysicBody.Speed *= 3;

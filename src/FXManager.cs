@@ -71,7 +71,8 @@ public class FXManager : SingletonMB<FXManager>
                 break;
         }
 
-        Time.fixedDeltaTime = 0.02f / Time.timeScale;
+        if (Time.timeScale > 0f)
+            Time.fixedDeltaTime = 0.02f / Time.timeScale;
     }
 
     #endregion

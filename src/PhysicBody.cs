@@ -47,6 +47,7 @@ public class PhysicBody : MonoBehaviour
     [SerializeField] private float      m_StrongBumpStregth = 0;
 
     private MovementCaracData m_MoveCaracs = null;
+    private float m_VariedMaxSpeed = 0;
     
     public UnityAction<CollisionData>   OnCollisionAnyDirection= delegate (CollisionData _CollisionData) { };
     public UnityAction<CollisionData, PlayerType>   OnBallInterception = delegate (CollisionData _CollisionData, PlayerType _PlayerType) { };
@@ -137,9 +138,9 @@ public class PhysicBody : MonoBehaviour
         {
             case MoveState.Idle:
                 {
-                    // Idle reads m_MoveCaracs, so Initialize must run before the first state
-                    // change.
-                    MaxSpeed = m_MoveCaracs.m_MaxSpeed;
+                    // Idle reads the max speed that Initialize sets, so Initialize must run
+                    // before the first state change.
+                    MaxSpeed = m_VariedMaxSpeed;
                     RotationActive = true;
                     CollisionActive = true;
                     MovementActive = true;
@@ -182,11 +183,9 @@ public class PhysicBody : MonoBehaviour
                 {
                     RotationActive  = true;
                     CollisionActive = true;
-                    MaxSpeed        = m_MoveCaracs.m_MaxSpeed;
+                    MaxSpeed        = m_VariedMaxSpeed;
                     Acceleration    = m_MoveCaracs.m_Acceleration;
-                    // Run sets AngularSpeed rather than MinAngularSpeed. The AngularSpeed getter
-                    // recomputes its value from the limits, so that write has no lasting effect.
-                    AngularSpeed    = m_MoveCaracs.m_AngularSpeedMin;
+                    MinAngularSpeed = m_MoveCaracs.m_AngularSpeedMin;
                     MaxAngularSpeed = m_MoveCaracs.m_AngularSpeedMax;
                     BumpSpeed       = 0;
                     break;
@@ -197,7 +196,7 @@ public class PhysicBody : MonoBehaviour
                     RotationActive  = true;
                     CollisionActive = true;
                     MinSpeed        = 0;
-                    MaxSpeed        = m_MoveCaracs.m_MaxSpeed;
+                    MaxSpeed        = m_VariedMaxSpeed;
                     Acceleration    = m_MoveCaracs.m_Acceleration;
                     MinAngularSpeed = m_MoveCaracs.m_AngularSpeedMin;
                     MaxAngularSpeed = m_MoveCaracs.m_AngularSpeedMax;
@@ -228,10 +227,10 @@ public class PhysicBody : MonoBehaviour
         Deceleration        = _MovementCaracData.m_Deceleration;
 
         // Each player gets a max speed within ±5 of the configured value, for example 95–105 for
-        // 100. OverallMaxSpeed keeps the unvaried value.
+        // 100, which Idle, Run and Sprint restore. OverallMaxSpeed keeps the unvaried value.
         float _VariationAmplitude = 5;
         float _Max = _MovementCaracData.m_MaxSpeed;
-        MaxSpeed = Random.Range(_Max - _VariationAmplitude, _Max + _VariationAmplitude);
+        MaxSpeed = m_VariedMaxSpeed = Random.Range(_Max - _VariationAmplitude, _Max + _VariationAmplitude);
 
         // Tackle Caracs
         m_LightBumpStregth  = _BumpCaracData.m_LightBumpStrength;

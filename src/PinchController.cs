@@ -18,7 +18,7 @@ public class PinchController : InputController
         {
             Touch     _Touch1     = Input.GetTouch(0); 
             Touch     _Touch2     = Input.GetTouch(1);
-            // The previous position is computed by adding deltaPosition to the current one.
+            // The previous position is computed by subtracting deltaPosition from the current one.
             float   _OldDistance  = Vector2.Distance(LastFramePosition(_Touch1), LastFramePosition(_Touch2));
             float   _NewDistance  = Vector2.Distance(_Touch1.position, _Touch2.position);
             // A negative difference means the fingers are spreading apart, which is reported as
@@ -42,6 +42,6 @@ public class PinchController : InputController
 
     private Vector2 LastFramePosition(Touch _Touch)
     {
-        return _Touch.position + _Touch.deltaPosition;
+        return _Touch.position - _Touch.deltaPosition;
     }
 }

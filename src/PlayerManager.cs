@@ -196,14 +196,16 @@ public class PlayerManager : SingletonMB<PlayerManager> {
     }
 
     /// <summary>
-    /// Pairs each player of the team with the PlayerData at the same index.
+    /// Pairs each player of the team with the PlayerData it was created from: CreateTeam skips
+    /// the null slots, so the players follow the non-null entries in order.
     /// </summary>
     private void AddControllers(Team _Team, TeamData _TeamData) {
         var players = GetPlayersFrom(_Team);
+        var playersData = System.Array.FindAll(_TeamData.Players, data => data != null);
 
         for(var i = 0; i < players.Count; ++i) {
-            AddController(players[i], _TeamData.Players[i]);
-            SetMoveSystem(players[i], _TeamData.Players[i]);
+            AddController(players[i], playersData[i]);
+            SetMoveSystem(players[i], playersData[i]);
         }
     }
 
@@ -322,7 +324,7 @@ public class PlayerManager : SingletonMB<PlayerManager> {
 
     /// <summary>
     /// Reloads team A data so that the labels of both teams are rewritten with the current colours.
-    /// _NewColor itself is not read.
+    /// Only the leaders' names are read again; the others keep theirs. _NewColor itself is not read.
     /// </summary>
     private void OnTeamColorChanged(TeamColorData _NewColor) {
         var players = GetPlayers();
@@ -330,7 +332,8 @@ public class PlayerManager : SingletonMB<PlayerManager> {
 
         for(var i = 0; i < players.Count; ++i) {
             var currentTeamInfos = players[i].Team == Team.A ? m_TeamAInfos : m_TeamBInfos;
-            SetLabel(players[i], GetName(players[i].Team, players[i].IsLeader), currentTeamInfos.ColorData);
+            var name = players[i].IsLeader ? GetName(players[i].Team, true) : players[i].m_Label.GetComponentInChildren<TMPro.TextMeshPro>(true).text;
+            SetLabel(players[i], name, currentTeamInfos.ColorData);
         }
     }
 

@@ -12,10 +12,24 @@ public class ScreenShaker : SingletonMB<ScreenShaker>
 
     private Transform m_Transform;
     private Coroutine m_ShakeCoroutine;
+    // The pose to put back when the running shake or wave is stopped while its offset is applied.
+    private Vector3? m_RestPosition;
+    private Quaternion? m_RestRotation;
 
     private void Awake()
     {
         m_Transform = this.transform;
+    }
+
+    /// <summary>
+    /// Puts back the offset that a stopped shake or wave left applied.
+    /// </summary>
+    private void RestorePose()
+    {
+        m_Transform.position = m_RestPosition ?? m_Transform.position;
+        m_Transform.rotation = m_RestRotation ?? m_Transform.rotation;
+        m_RestPosition = null;
+        m_RestRotation = null;
     }
 
     public void Shake(bool _FadeOut = false)
@@ -28,6 +42,7 @@ public class ScreenShaker : SingletonMB<ScreenShaker>
         if(m_ShakeCoroutine != null)
         {
             StopCoroutine(m_ShakeCoroutine);
+            RestorePose();
         }
 
         m_ShakeCoroutine = StartCoroutine(ShakeCoroutine(_Intensity, _Duration, _FadeOut));
@@ -41,12 +56,14 @@ public class ScreenShaker : SingletonMB<ScreenShaker>
         while (lElapsedTime < _Duration)
         {
             Vector3 lStartPos = transform.position;
+            m_RestPosition = lStartPos;
             // insideUnitCircle offsets only x and y. The offset is held until end of frame and
             // then restored, so the transform does not drift across shakes.
             m_Transform.position = lStartPos + (Vector3)Random.insideUnitCircle * lIntensity;
             yield return new WaitForEndOfFrame();
 
             m_Transform.position = lStartPos;
+            m_RestPosition = null;
             yield return null;
 
             if(_FadeOut)
@@ -62,7 +79,7 @@ public class ScreenShaker : SingletonMB<ScreenShaker>
 
     public void Wave(bool _FadeOut = true)
     {
-        Wave(Vector3.right, c_DefaultWaveIntensity, c_DefaultShakeIntensity, _FadeOut);
+        Wave(Vector3.right, c_DefaultWaveIntensity, c_DefaultDuration, _FadeOut);
     }
 
     public void Wave(Vector3 _Axis, float _Intensity, float _Duration, bool _FadeOut = true)
@@ -70,6 +87,7 @@ public class ScreenShaker : SingletonMB<ScreenShaker>
         if(m_ShakeCoroutine != null)
         {
             StopCoroutine(m_ShakeCoroutine);
+            RestorePose();
         }
 
         m_ShakeCoroutine = StartCoroutine(WaveCoroutine(_Axis, _Intensity, _Duration, _FadeOut));
@@ -85,11 +103,13 @@ public class ScreenShaker : SingletonMB<ScreenShaker>
         {
             // Rotation is undone on every loop, so the wave never accumulates.
             Quaternion lStartRot = m_Transform.rotation;
+            m_RestRotation = lStartRot;
             m_Transform.rotation = lStartRot;
-            m_Transform.Rotate(_Axis, _Intensity * lWallop, Space.World);
+            m_Transform.Rotate(_Axis, lIntensity * lWallop, Space.World);
             yield return new WaitForEndOfFrame();
 
             m_Transform.rotation = lStartRot;
+            m_RestRotation = null;
             yield return null;
 
             // Splits the duration into quarters, and odd quarters flip the tilt. Example: duration

@@ -311,7 +311,7 @@ public class GameManager : SingletonMB<GameManager>
                 else
                 {
                     m_FsmManager.ChangePhase(GamePhase.TOUCHDOWN);
-                    m_ActionDelayer.DelayAction(120f, LoadKickOffAfterFS);
+                    m_ActionDelayer.DelayAction(3f, LoadKickOffAfterFS);
                 }
                 break;
             }

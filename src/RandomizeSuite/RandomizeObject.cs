@@ -28,8 +28,8 @@ namespace RandomizeSuite
 
 			foreach (GameObjectToChange gameobjectToReplace in gameobjectToRandomized)
 			{
-				// Entries with no parent object or an empty pool are skipped.
-				if (gameobjectToReplace.gameobjectDummy == null || gameobjectToReplace.gameobjectPool.gameobjects.Count <= 0)
+				// Entries with no parent object, no pool or an empty pool are skipped.
+				if (gameobjectToReplace.gameobjectDummy == null || gameobjectToReplace.gameobjectPool == null || gameobjectToReplace.gameobjectPool.gameobjects.Count <= 0)
 					continue;
 
 				GameObject newGameobject = gameobjectToReplace.gameobjectPool.gameobjects[UnityEngine.Random.Range(0, gameobjectToReplace.gameobjectPool.gameobjects.Count)];

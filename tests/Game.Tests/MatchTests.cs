@@ -41,7 +41,7 @@ public class MatchTests
 		_Session.Run("drag 0 400 0.9");
 		Assert.True(_Human.transform.position.z > -20f && Mathf.Abs(_Human.transform.position.x) < 10f, _Human.transform.position.ToString());
 		Assert.True(Camera.main.transform.position.z > _CameraZ + 20f);
-		for (int i = 0; i < 25 && FSMManager.Instance.currentPhase == GamePhase.KICKOFF; i++)
+		for (int i = 0; i < 29 && FSMManager.Instance.currentPhase == GamePhase.KICKOFF; i++)
 			_Session.Run("wait 2");
 		int _A = GameManager.Instance.ScoreTeamA, _B = GameManager.Instance.ScoreTeamB;
 		Assert.Equal(1, _A + _B);
@@ -57,6 +57,11 @@ public class MatchTests
 		AssertNear(Vector3.up * 5, Ball.Instance.transform.position, 0.1f);
 		foreach (Player _Player in PlayerManager.Instance.GetPlayers())
 			AssertNear(_Player.m_SpawnPosition.position, _Player.transform.position, 0.5f);
+
+		// Untouched, the touchdown's pause ends by itself after a few seconds.
+		Ball.Instance.OnTouchDown(Team.B, null);
+		Assert.Contains("phase TOUCHDOWN", _Session.Run("show"));
+		Assert.Contains("phase KICKOFF, time scale 1", _Session.Run("wait 4", "show"));
 	}
 
 	#region Tackles
@@ -130,7 +135,9 @@ public class MatchTests
 	{
 		new Session();
 		Player _Bumped = Players(Team.B)[1], _Knocked = Players(Team.B)[2];
+		float _RunMinAngularSpeed = _Bumped.m_MoveSystem.m_PhysicBody.MinAngularSpeed;
 		_Knocked.transform.position = new Vector3(200, 0, 0);
+		_Bumped.State = MoveState.BallHolder;
 		_Bumped.State = MoveState.Bumped;
 		_Knocked.State = MoveState.Ragdoll;
 		Assert.Equal(_Knocked.m_SpawnPosition.position, _Knocked.transform.position);
@@ -139,6 +146,8 @@ public class MatchTests
 		Loop.RunSeconds(0.2f);
 		Assert.Equal(MoveState.Run, _Bumped.State);
 		Assert.True(_Bumped.m_MoveSystem.m_PhysicBody.MovementActive);
+		// A carrier's turning limits do not outlast the ball.
+		Assert.Equal(_RunMinAngularSpeed, _Bumped.m_MoveSystem.m_PhysicBody.MinAngularSpeed);
 		Assert.Equal(MoveState.Ragdoll, _Knocked.State);
 		Loop.RunSeconds(1.4f);
 		Assert.Equal(MoveState.Run, _Knocked.State);
