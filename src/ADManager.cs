@@ -193,7 +193,7 @@ public class ADManager : MonoBehaviour
             }
         }
         // Keys are copied first because entries are changed and removed inside the loop. Each
-        // action runs once when its time reaches 0 and is then removed.
+        // action is removed when its time reaches 0 and then runs once, so it may set itself again.
         List<Action> keyslist = new List<Action>(times.Keys);
 
         for (int i = 0; i < keyslist.Count; i++)
@@ -204,9 +204,9 @@ public class ADManager : MonoBehaviour
             if (times[keyslist[i]] <= 0)
             {
 
-                keyslist[i].Invoke();
-
                 times.Remove(keyslist[i]);
+
+                keyslist[i].Invoke();
             }
         }
     }
@@ -290,8 +290,9 @@ public class ADManager : MonoBehaviour
     /// </summary>
     public void showVideo(ADCallback adc,int index)
     {
-        // Clearing action makes onVideoComplete report through adcallback with this index.
+        // Clearing action and falsecb leaves adcallback, with this index, the only listener for this video.
         action = null;
+        falsecb = null;
         print("==showVideo==");
 
         ADIndex = index;
@@ -345,8 +346,8 @@ public class ADManager : MonoBehaviour
     /// <param name="falsecb">广告失败</param>
     public void showVideo(System.Action action1,System.Action falsecb=null)
     {
-        // This overload leaves adcallback as it was, so onVideoFailed and onVideoClose still
-        // notify any earlier adcallback.
+        // Clearing adcallback keeps an earlier listener from hearing of this video.
+        adcallback = null;
         action = action1;
         this.falsecb = falsecb;
 

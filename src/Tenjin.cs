@@ -43,12 +43,14 @@ public static class Tenjin
 		#else
         var tenjin = tenjinObj.AddComponent<IOSTenjin>();
 		#endif
+		#else
+		BaseTenjin tenjin = null;
 		#endif
 
         if (sharedSecret != null)
-            tenjin.Init(apiKey, sharedSecret);
+            tenjin?.Init(apiKey, sharedSecret);
         else
-            tenjin.Init(apiKey);
+            tenjin?.Init(apiKey);
 		
         return tenjin;
 	}

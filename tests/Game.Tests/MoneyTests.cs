@@ -50,6 +50,43 @@ public class MoneyTests
 		Assert.Equal(200, Gems(_Session));
 	}
 
+	/// <summary>An ADCallback listener that writes down what it hears.</summary>
+	private sealed class VideoListener : ADCallback
+	{
+		public string m_Heard = "";
+		public void onVideoComplete(int _Index) { m_Heard += "complete " + _Index + "; "; }
+		public void onVideoFailed(int _Index) { m_Heard += "failed " + _Index + "; "; }
+		public void onVideoClose(int _Index) { m_Heard += "close " + _Index + "; "; }
+		public void onVideoShow(int _Index) { m_Heard += "show " + _Index + "; "; }
+	}
+
+	[Fact]
+	public void ListenerVideoRunsNoEarlierFailureCallback()
+	{
+		Session _Session = new Session();
+		int _Failures = 0;
+		ADManager._instance.showVideo(() => { }, () => _Failures++);
+		_Session.Run("message ADManager onVideoFailed");
+		VideoListener _Listener = new VideoListener();
+		ADManager._instance.showVideo(_Listener, 2);
+		_Session.Run("message ADManager onVideoFailed", "message ADManager onVideoClose");
+		Assert.Equal(1, _Failures);
+		Assert.Equal("failed 2; close 2; ", _Listener.m_Heard);
+	}
+
+	[Fact]
+	public void FreeGemsVideoIsNotReportedToAnEarlierListener()
+	{
+		Session _Session = new Session();
+		VideoListener _Listener = new VideoListener();
+		ADManager._instance.showVideo(_Listener, 1);
+		_Session.Run("message ADManager onVideoComplete");
+		_Session.Run("click OnIAPButton", "click OnLookAdsFreeGems", "message ADManager onVideoShow", "message ADManager onVideoFailed", "message ADManager onVideoClose");
+		Assert.Equal("complete 1; ", _Listener.m_Heard);
+		_Session.Run("message ADManager onVideoComplete");
+		Assert.Equal(200, Gems(_Session));
+	}
+
 	[Fact]
 	public void ThirteenthVideoOfADayPaysNothing()
 	{
