@@ -18,9 +18,9 @@ namespace History
             set
             {
                 m_MatchHistory = value;
-                // Only one entry is dropped per assignment, the oldest at index 0; a list two or
-                // more over the limit stays overflowed. Adding through Add bypasses this check.
-                if (GetHistoryCapacity() == Capacity.Overflowed)
+                // The oldest entries, from index 0, are dropped until the list is within the limit.
+                // Adding through Add bypasses this check, so callers assign the list back after it.
+                while (GetHistoryCapacity() == Capacity.Overflowed)
                 {
                     m_MatchHistory.RemoveAt(0);
                     SaveMatchHistory(m_MatchHistory);
@@ -74,6 +74,7 @@ namespace History
             m_CurrentMatch = new Match();
             // The match is saved as soon as teams exist, so an abandoned match is still on record.
             MatchHistory.Add(m_CurrentMatch);
+            MatchHistory = MatchHistory;
             m_CurrentMatch.AssignMatchEntry(m_PlayerManager.m_TeamAInfos,m_PlayerManager.m_TeamBInfos);
             SaveMatchHistory(MatchHistory);
         }

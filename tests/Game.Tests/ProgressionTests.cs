@@ -53,6 +53,33 @@ public class ProgressionTests
 	}
 
 	[Fact]
+	public void DoubleRewardMessageFillsTheBarOnceWithoutSkippingRanksAndKeepsTheXp()
+	{
+		string[] _LostMatch = { "option GoaldenGoal false", "click OnPlayButton", "message GameManager GameOver", "wait 3" };
+		Session _Session = new Session("With_AB_Game60s", "ChineseSimplified");
+		_Session.Run(_LostMatch);
+		Assert.Contains("[RankingView] +2 | 青铜 1", _Session.Run("message RankingView DealDoubleStar", "show"));
+		Assert.Equal(0.3f, Bar("RankingView", "m_ProgressBarFinal"), 1);
+		_Session = new Session("With_AB_Game60s", "ChineseSimplified");
+		_Session.Run("option BecomeChampion");
+		_Session.Run(_LostMatch);
+		_Session.Run("message RankingView DealDoubleStar");
+		Assert.Equal(2197, RankingManager.Instance.XP);
+	}
+
+	[Fact]
+	public void StarsScreenPlaysOnlyTheEarnedStars()
+	{
+		Session _Session = new Session();
+		Dalmevan.LevelViews.SuccessStarsView _Stars = new GameObject("SuccessStarsView").AddComponent<Dalmevan.LevelViews.SuccessStarsView>();
+		_Stars.m_ContinueButton = new GameObject("OnContinueButton");
+		_Stars.m_Stars = Enumerable.Range(0, 3).Select(i => new GameObject("Star" + i).AddComponent<Animator>()).ToList();
+		_Stars.Show(2);
+		_Session.Run("wait 2");
+		Assert.Equal(new[] { "Show", "Show", null }, _Stars.m_Stars.Select(a => a.playedState));
+	}
+
+	[Fact]
 	public void CareerScreenListsTheStatsByCohortAndLeadsBackOrToAMatch()
 	{
 		Session _Session = new Session();
@@ -95,6 +122,20 @@ public class ProgressionTests
 		Assert.True(_History.All(m => m.IsCompleted));
 		Assert.Equal(1, _History[0].TeamAUser.Score);
 		Assert.Equal(_Opponent, _History[1].TeamBOpponent.Name);
+	}
+
+	[Fact]
+	public void HistoryStaysWithinItsLimitAsMatchesAreAddedAndLoaded()
+	{
+		Session _Session = new Session("With_AB_Game60s");
+		string _Old = JsonUtility.ToJson(new Match { Result = MatchResult.Defeat, IsCompleted = true, TeamAUser = new HistoryTeam { Name = "YOU" }, TeamBOpponent = new HistoryTeam { Name = "Titans" } });
+		PlayerPrefs.SetString("historySave", string.Join("|", Enumerable.Repeat(_Old, 23)));
+		_Session = _Session.Restart("With_AB_Game60s");
+		Assert.Equal(20, HistoryManager.Instance.MatchHistory.Count);
+		_Session.Run("option GoaldenGoal false", "click OnPlayButton", "message GameManager GameOver", "wait 3");
+		Assert.Equal(20, HistoryManager.Instance.MatchHistory.Count);
+		Assert.Equal(20, PlayerPrefs.GetString("historySave").Split('|').Length);
+		Assert.True(HistoryManager.Instance.MatchHistory[19].IsCompleted);
 	}
 
 	[Fact]

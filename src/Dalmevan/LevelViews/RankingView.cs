@@ -160,14 +160,14 @@ namespace Dalmevan.LevelViews
         {
             RankingInfo _RankingInfo = m_RankingManager.CurrentRank();
             m_XPEarned.text = "+" + (addStartNums * 2).ToString();
-            RankingManager.instance.XP = _RankingInfo.Xp + (addStartNums * 2);
+            RankingManager.instance.XP += addStartNums * 2;
             Debug.Log("当前Xp" + _RankingInfo.Xp);
             Debug.Log("总共Xp" + RankingManager.instance.XP);
             float progress = 0;
             while (progress < (addSliderVal * 2 >= 1 ? 1 : addSliderVal * 2))
             {
                 progress += c_FillProgressBarSpeed;
-                m_ProgressBarFinal.value += progress;
+                m_ProgressBarFinal.value += c_FillProgressBarSpeed;
                 if (m_ProgressBarFinal.value == 1)
                 {
                     m_ProgressBarFinal.value = 0;
@@ -245,21 +245,21 @@ namespace Dalmevan.LevelViews
                             _RankingInfo.RankDivision = 3;
                             break;
                         case "钻石 3":
-                            m_RankName.text = "大师 1";
+                            m_RankName.text = "挑战者 1";
                             _RankingInfo.RankStep = Ranks.CHALLENGER;
                             _RankingInfo.RankDivision = 1;
                             break;
-                        case "大师 1":
-                            m_RankName.text = "大师 2";
+                        case "挑战者 1":
+                            m_RankName.text = "挑战者 2";
                             _RankingInfo.RankStep = Ranks.CHALLENGER;
                             _RankingInfo.RankDivision = 2;
                             break;
-                        case "大师 2":
-                            m_RankName.text = "大师 3";
+                        case "挑战者 2":
+                            m_RankName.text = "挑战者 3";
                             _RankingInfo.RankStep = Ranks.CHALLENGER;
                             _RankingInfo.RankDivision = 3;
                             break;
-                        case "大师 3":
+                        case "挑战者 3":
                             m_RankName.text = "王者 1";
                             _RankingInfo.RankStep = Ranks.CHAMPION;
                             _RankingInfo.RankDivision = 1;

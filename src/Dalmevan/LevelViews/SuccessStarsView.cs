@@ -46,7 +46,7 @@ namespace Dalmevan.LevelViews
             yield return new WaitForSecondsRealtime(c_StarDelayDisplay);
 
             // Show X Stars
-            for (int i = 0; i < m_Stars.Count; i++)
+            for (int i = 0; i < _X; i++)
             {
                 yield return new WaitForSecondsRealtime(c_StarIntervalDisplay);
 
