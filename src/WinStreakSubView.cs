@@ -53,9 +53,7 @@ public class WinStreakSubView : SubView
         m_MatchResult.text = RunTimeLocalization.GetMatchResult(result);
 
         
-        // This branches on the localized result text, so it runs only when GetMatchResult returns
-        // exactly this string.
-        if(m_MatchResult.text=="胜利")
+        if(result == MatchResult.Success)
         {
             if(MyselfAdsManager.instance.isAds_GG2)
             {
@@ -109,7 +107,7 @@ public class WinStreakSubView : SubView
             }
             winOrFailImage.sprite = winOrFailImageArray[0];
         }
-        else if (m_MatchResult.text == "失败")
+        else if (result == MatchResult.Defeat)
         {
             winOrFailImage.sprite = winOrFailImageArray[1];
         }

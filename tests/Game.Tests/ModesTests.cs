@@ -134,6 +134,7 @@ public class ModesTests
 		WinStreakSubView _Streak = GameModeView.Instance.m_WinStreakSubView;
 		Score(_Session, Team.A, false);
 		Assert.Contains("Match 1 | Victory  buttons: OnSkip", _Session.Run("show"));
+		Assert.Same(_Streak.winOrFailImageArray[0], _Streak.winOrFailImage.sprite);
 		Assert.Equal(_Streak.m_MatchSeries[0].RectTransform.position.y, _Streak.m_Cursor.rectTransform.position.y);
 		_Session.Run("wait 2");
 		Assert.Equal(_Streak.m_MatchSeries[1].RectTransform.position.y, _Streak.m_Cursor.rectTransform.position.y, 2);
@@ -142,6 +143,7 @@ public class ModesTests
 		_Session.Run("click OnSkip");
 		Score(_Session, Team.B, false);
 		Assert.Contains("Defeat  buttons: OnRVButton, OnSkip", _Session.Run("show"));
+		Assert.Same(_Streak.winOrFailImageArray[1], _Streak.winOrFailImage.sprite);
 		Assert.Equal(0, _Mode.GetCurrentStep());
 		Assert.Contains("[ProgressionView] Match 2 |", _Session.Run("message MyselfAdsManager Resurgence 1", "show"));
 		Assert.Equal(1, _Mode.GetCurrentStep());
