@@ -24,12 +24,28 @@ public class ShopTests
 		_Session = _Session.Restart();
 		Assert.Contains("[MainMenuView] NEW |", _Session.Run("show"));
 		string _Shown = _Session.Run("click OnShopButton", "click OnBallButton", "show");
-		Assert.Contains("[ShopView] BALL ", _Shown);
+		Assert.Contains("[ShopView] BALL 3/5 |", _Shown);
 		Assert.Contains("02_Leather: unlocked NEW | 03_Gold: locked, Intercept the ball 10 times (0/10)", _Shown);
 		_Shown = _Session.Run("click ShopItem1", "click ShopItem2", "show");
 		Assert.Contains("02_Leather: equipped | 03_Gold: locked, Intercept the ball 10 times (0/10) [preview]", _Shown);
 		Assert.Equal(1, InventoryManager.Instance.GetEquippedID(Cat.BALL));
 		Assert.DoesNotContain("NEW", _Session.Run("click OnBackButton", "show"));
+
+		Item(Cat.COLOR, 2).Unlock();
+		System.IO.StringWriter _Log = new System.IO.StringWriter();
+		System.IO.TextWriter _Console = System.Console.Out;
+		System.Console.SetOut(_Log);
+		Debug.Mute = false;
+		try
+		{
+			_Session.Run("click OnShopButton", "click OnColorButton", "click ShopItem2");
+		}
+		finally
+		{
+			Debug.Mute = true;
+			System.Console.SetOut(_Console);
+		}
+		Assert.Contains("[Tracking] EquipItem: COLOR 03_Green (ID 2)", _Log.ToString());
 	}
 
 	[Fact]
