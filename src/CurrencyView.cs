@@ -70,6 +70,8 @@ public class CurrencyView : View<CurrencyView>
 
     public void SetCurrency(int _StartValue, int _NewValue, bool _ProgressAnim = false)
     {
+        if (m_SetCurrencyProgress != null)
+            StopCoroutine(m_SetCurrencyProgress);
         // The coroutine is built in both cases but only started when animating.
         m_SetCurrencyProgress = SetCurrencyProgress(_StartValue, _NewValue);
 

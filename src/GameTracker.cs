@@ -472,8 +472,9 @@ public class GameTracker : SingletonMB<GameTracker>
 	[ContextMenu("Set Matches Played to 6")]
 	public void Play6Matches()
 	{
-		NbRoundPlayed = 6;
-		NbMatchPlayed = 6;
+		// += reads first, which creates the counters (see NbRoundPlayed).
+		NbRoundPlayed += 6 - NbRoundPlayed;
+		NbMatchPlayed += 6 - NbMatchPlayed;
 	}
 
 	private void Awake()

@@ -35,6 +35,7 @@ public class Player_Views : MonoBehaviour
 					m_Level++;
 					m_BestScore += 100;
 					SingletonMB<SuccessStarsView>.Instance.Hide();
+					SingletonMB<MainMenuView>.Instance.Show();
 					break;
 				case State.GAME:
                     m_StartTime = Time.time;

@@ -236,8 +236,7 @@ namespace LocalizationTool {
 
 
     /// <summary>
-    /// Resolves deviceLanguage to an index, falling back once to English; languageIndex is never
-    /// reset here, so a failed search keeps the previous index.
+    /// Resolves deviceLanguage to an index, falling back once to English.
     /// </summary>
     private void TryToFindAPropperDeviceLanguage(){
       if(actualPool == null){
@@ -246,6 +245,7 @@ namespace LocalizationTool {
       }
 
       //Try to find the propper language
+      languageIndex = -1;
       DetermineIndex();
 
       // A matching included dictionary was found, so no fallback is needed.
