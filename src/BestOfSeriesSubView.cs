@@ -37,14 +37,14 @@ public class BestOfSeriesSubView : SubView
     public static void FillSeries(ref List<MatchSerieDot> _MatchSeries)
     {
         BestOfSeriesMode series = (SingletonMB<GameModeManager>.Instance.GameMode as BestOfSeriesMode);
-        int playerPrgrss = series.GetPlayerProgression();
-        int enemyPrgrss = series.GetEnemyProgression();
+        int playerProgression = series.GetPlayerProgression();
+        int enemyProgression = series.GetEnemyProgression();
         int maxStep = SingletonMB<GameModeManager>.Instance.ModeValue;
         // Same majority rule as the mode: ModeValue 5 makes dot index 2 the big win point.
         int _GamesToWin = maxStep / 2 + 1;
 
         // Ensures at most one dot is marked current, the first matching one.
-        bool didLoseTwice = false;
+        bool currentMarked = false;
         for (int i = 0; i < _MatchSeries.Count; i++)
         {
             bool isWinPoint = (i == _GamesToWin - 1);
@@ -62,19 +62,19 @@ public class BestOfSeriesSubView : SubView
                     result = MatchResult.Defeat;
                 }
 
-                if (!didLoseTwice)
+                if (!currentMarked)
                 {
                     // After a defeat the first team B dot is current, since team B dots are filled
                     // from the end inward.
                     if (series.GetLastResult() == MatchResult.Defeat && result == MatchResult.Defeat)
                     {
                         isCurrent = true;
-                        didLoseTwice = true;
+                        currentMarked = true;
                     }
                     else if (series.GetLastResult() == MatchResult.Success && i == (series.GetPlayerProgression() - 1))
                     {
                         isCurrent = true;
-                        didLoseTwice = true;
+                        currentMarked = true;
                     }
                 }
 

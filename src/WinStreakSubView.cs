@@ -162,7 +162,7 @@ public class WinStreakSubView : SubView
         TouchdownStreakMode mode = SingletonMB<GameModeManager>.Instance.GameMode as TouchdownStreakMode;
 
         int step = mode.GetCurrentStep(); 
-        int mastAdvancedStep = mode.GetMostAdvancedStep();
+        int mostAdvancedStep = mode.GetMostAdvancedStep();
 
         int numberOfStep = SingletonMB<GameModeManager>.Instance.ModeValue;
         int lastplayedstep = mode.GetLastStep();
@@ -186,7 +186,7 @@ public class WinStreakSubView : SubView
 
         for (int i = 0; i < _MatchSeries.Count; i++)
         {
-            bool isCurrent = i == (numberOfStep - 1);
+            bool isWinPoint = i == (numberOfStep - 1);
             bool isLast = i == mode.GetLastStep();
             // A step counts as revived when the last game was lost but this step is not the last
             // played one. It is drawn as a success and faded in.
@@ -204,13 +204,13 @@ public class WinStreakSubView : SubView
                 // marked as just played.
                 _MatchSeries[i].m_VisualMode = (i == nextLevel) ? MatchSerieDot.EDisplayMode.YELLOW : MatchSerieDot.EDisplayMode.BLACK;
 
-                if (i > step && i <= mastAdvancedStep)
+                if (i > step && i <= mostAdvancedStep)
                 {
-                    _MatchSeries[i].Show(i + 1, MatchResult.Defeat, isCurrent, isLast);
+                    _MatchSeries[i].Show(i + 1, MatchResult.Defeat, isWinPoint, isLast);
                 }
                 else
                 {
-                    _MatchSeries[i].Show(i + 1, result, isCurrent, isLast);
+                    _MatchSeries[i].Show(i + 1, result, isWinPoint, isLast);
 
                     if (isRevivedStep)
                     {
