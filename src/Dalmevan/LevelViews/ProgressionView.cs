@@ -114,8 +114,7 @@ namespace Dalmevan.LevelViews
                 m_NameTeamB.text = _Name;
                 // The integer Random.Range excludes its upper bound, so this yields 1 to 15 and
                 // each case below can occur; the default case is never reached.
-                int ltt = Random.Range(1, 16);
-                switch (ltt)
+                switch (Random.Range(1, 16))
                 {
                     case 1:
                         nameB.text = "疯狂撞击队";

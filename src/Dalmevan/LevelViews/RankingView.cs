@@ -296,8 +296,7 @@ namespace Dalmevan.LevelViews
             m_XPEarned.text = "+" + _RankUpInfo.NbXPEarn;
             addStartNums = _RankUpInfo.NbXPEarn;
             m_Rank.sprite = _RankUpInfo.Current.SpriteRank;
-            string _RankName = RunTimeLocalization.GetRank(_RankUpInfo.Current.RankStep) + " " + _RankUpInfo.Current.RankDivision;
-            m_RankName.text = _RankName;
+            m_RankName.text = RunTimeLocalization.GetRank(_RankUpInfo.Current.RankStep) + " " + _RankUpInfo.Current.RankDivision;
             Debug.Log("阶位" + m_RankName.text);
             JieWei();
             Debug.Log("阶位1" + m_RankName.text);
@@ -326,8 +325,7 @@ namespace Dalmevan.LevelViews
             m_ProgressBarCurrent.value = 0;
             m_RankBanner.color = _RankUpInfo.Final.RankColor;
             m_Camera.m_FxRankUp.Play();
-            string _RankName2 = RunTimeLocalization.GetRank(_RankUpInfo.Final.RankStep) + " " + _RankUpInfo.Final.RankDivision;
-            m_RankName.text = _RankName2;
+            m_RankName.text = RunTimeLocalization.GetRank(_RankUpInfo.Final.RankStep) + " " + _RankUpInfo.Final.RankDivision;
             Debug.Log("阶位" + m_RankName.text);
             JieWei();
             Debug.Log("阶位1" + m_RankName.text);
@@ -349,9 +347,9 @@ namespace Dalmevan.LevelViews
                 DisplayEarnCristaux(true);
                 m_CxEarned.text = "+" + 10;
                 SingletonMB<CurrencyView>.Instance.DisplayEarnCurrency(true);
-                int canToNumGems = SingletonMB<UserInfo>.Instance.Currency;
-                int startNumGems = canToNumGems - 10;
-                SingletonMB<CurrencyView>.Instance.SetCurrency(startNumGems, canToNumGems, true);
+                int finalNumGems = SingletonMB<UserInfo>.Instance.Currency;
+                int startNumGems = finalNumGems - 10;
+                SingletonMB<CurrencyView>.Instance.SetCurrency(startNumGems, finalNumGems, true);
             }
             yield return new WaitForSecondsRealtime(1.0f);
             SingletonMB<CurrencyView>.Instance.DisplayEarnCurrency(false);
