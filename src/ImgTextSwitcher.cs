@@ -27,8 +27,8 @@ public class ImgTextSwitcher : MonoBehaviour
 
 	private void Start()
 	{
-		bool flag = DeviceLanguage == "EN";
-		Debug.Log("Is english : " + flag.ToString());
+		bool isEnglish = DeviceLanguage == "EN";
+		Debug.Log("Is english : " + isEnglish.ToString());
 		m_Text.SetActive(value: false);
 		m_Image.SetActive(value: true);
 	}

@@ -133,11 +133,11 @@ public class MatchSerieDot : MonoBehaviour
 	}
 	public void SetSize(ESize _Size)
 	{
-		Vector2 _Size2 = new Vector2(m_Size, m_Size);
+		Vector2 sizeDelta = new Vector2(m_Size, m_Size);
 
-		if(_Size == ESize.BIG) _Size2 *= 1.6f;
+		if(_Size == ESize.BIG) sizeDelta *= 1.6f;
 
-		RectTransform.sizeDelta = _Size2;
+		RectTransform.sizeDelta = sizeDelta;
 	}
 	#endregion
 

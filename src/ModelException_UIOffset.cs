@@ -10,7 +10,6 @@ public class ModelException_UIOffset : ModelException
 	/// </summary>
 	protected override void Apply()
 	{
-		var t_this = this.GetComponent<RectTransform>();
-		t_this.position += (Vector3)m_Offset;
+		this.GetComponent<RectTransform>().position += (Vector3)m_Offset;
 	}
 }
