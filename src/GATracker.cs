@@ -24,8 +24,7 @@ public class GATracker : SingletonMB<GATracker>
         m_GameManager = global::Managers.GameManager.Instance;
         m_Ball = Ball.Instance;
         FSMManager.Instance.onGamePhaseChanged += OnGamePhaseChanged;
-        GameTracker instance = GameTracker.Instance;
-        instance.OnMatchStatsTracked = (UnityEngine.Events.UnityAction<TrackedFootballEntity, TrackedFootballEntity, TrackedFootballEntity>)System.Delegate.Combine(instance.OnMatchStatsTracked, new UnityEngine.Events.UnityAction<TrackedFootballEntity, TrackedFootballEntity, TrackedFootballEntity>(OnMatchStatsTracked));
+        GameTracker.Instance.OnMatchStatsTracked += OnMatchStatsTracked;
     }
 
     private void Start()

@@ -481,8 +481,7 @@ public class GameTracker : SingletonMB<GameTracker>
 	{
 		m_Ball = Ball.Instance;
 		FSMManager.Instance.onGamePhaseChanged += OnGamePhaseChanged;
-		global::Managers.GameManager instance = global::Managers.GameManager.Instance;
-		instance.OnGameOver = (UnityAction<GamePhase>)System.Delegate.Combine(instance.OnGameOver, new UnityAction<GamePhase>(OnGameOver));
+		global::Managers.GameManager.Instance.OnGameOver += OnGameOver;
 		m_Ball.OnTouchDown += OnTouchDown;
 		m_Ball.OnBallHolderChange += OnBallHolderChange;
 		m_Playing = false;
@@ -644,10 +643,8 @@ public class GameTracker : SingletonMB<GameTracker>
 		m_Playing = true;
 		for (int i = 0; i < m_TrackedPlayers.Count; i++)
 		{
-			MoveSystem moveSystem = m_TrackedPlayers[i].m_MoveSystem;
-			moveSystem.OnInterceptBall = (UnityAction<Player>)System.Delegate.Combine(moveSystem.OnInterceptBall, new UnityAction<Player>(OnInterceptBall));
-			MoveSystem moveSystem2 = m_TrackedPlayers[i].m_MoveSystem;
-			moveSystem2.OnBumpEnemy = (UnityAction<Player>)System.Delegate.Combine(moveSystem2.OnBumpEnemy, new UnityAction<Player>(OnBumpEnemy));
+			m_TrackedPlayers[i].m_MoveSystem.OnInterceptBall += OnInterceptBall;
+			m_TrackedPlayers[i].m_MoveSystem.OnBumpEnemy += OnBumpEnemy;
 		}
 	}
 
@@ -656,12 +653,10 @@ public class GameTracker : SingletonMB<GameTracker>
 		m_Playing = false;
 		for (int i = 0; i < m_TrackedPlayers.Count; i++)
 		{
-			MoveSystem moveSystem = m_TrackedPlayers[i].m_MoveSystem;
 			// Removing a newly built delegate works because delegates are equal when their target
 			// and method match. This detaches this instance's handlers.
-			moveSystem.OnInterceptBall = (UnityAction<Player>)System.Delegate.Remove(moveSystem.OnInterceptBall, new UnityAction<Player>(OnInterceptBall));
-			MoveSystem moveSystem2 = m_TrackedPlayers[i].m_MoveSystem;
-			moveSystem2.OnBumpEnemy = (UnityAction<Player>)System.Delegate.Remove(moveSystem2.OnBumpEnemy, new UnityAction<Player>(OnBumpEnemy));
+			m_TrackedPlayers[i].m_MoveSystem.OnInterceptBall -= OnInterceptBall;
+			m_TrackedPlayers[i].m_MoveSystem.OnBumpEnemy -= OnBumpEnemy;
 		}
 	}
 

@@ -60,10 +60,8 @@ public class InventoryTracker
 		m_Playing = false;
 		SingletonMB<FSMManager>.Instance.onGamePhaseChanged += OnGamePhaseChanged;
 		SingletonMB<RankingManager>.Instance.OnRankUp += OnRankUp;
-		Ball ball = m_Ball;
-		ball.OnTouchDown = (UnityAction<Team, Player>)Delegate.Combine(ball.OnTouchDown, new UnityAction<Team, Player>(OnTouchDown));
-		Ball ball2 = m_Ball;
-		ball2.OnBallHolderChange = (UnityAction<Player, Player, float>)Delegate.Combine(ball2.OnBallHolderChange, new UnityAction<Player, Player, float>(OnBallHolderChange));
+		m_Ball.OnTouchDown += OnTouchDown;
+		m_Ball.OnBallHolderChange += OnBallHolderChange;
 		SingletonMB<UserInfo>.Instance.OnCurrencyChange += OnCurrencyChangeEvent;
 		// Seeds currency items with the current balance, because later values arrive only through
 		// change events.
@@ -132,10 +130,8 @@ public class InventoryTracker
 		m_Playing = true;
 		for (int i = 0; i < m_TrackedPlayers.Count; i++)
 		{
-			MoveSystem moveSystem = m_TrackedPlayers[i].m_MoveSystem;
-			moveSystem.OnInterceptBall = (UnityAction<Player>)Delegate.Combine(moveSystem.OnInterceptBall, new UnityAction<Player>(OnInterceptBall));
-			MoveSystem moveSystem2 = m_TrackedPlayers[i].m_MoveSystem;
-			moveSystem2.OnBumpEnemy = (UnityAction<Player>)Delegate.Combine(moveSystem2.OnBumpEnemy, new UnityAction<Player>(OnBumpEnemy));
+			m_TrackedPlayers[i].m_MoveSystem.OnInterceptBall += OnInterceptBall;
+			m_TrackedPlayers[i].m_MoveSystem.OnBumpEnemy += OnBumpEnemy;
 		}
 	}
 
@@ -144,13 +140,11 @@ public class InventoryTracker
 		m_Playing = false;
 		for (int i = 0; i < m_TrackedPlayers.Count; i++)
 		{
-			MoveSystem moveSystem = m_TrackedPlayers[i].m_MoveSystem;
 			// A fresh delegate still removes the earlier one because delegate equality compares
 			// target and method. This relies on m_TrackedPlayers being the list from
 			// StartGameTracking.
-			moveSystem.OnInterceptBall = (UnityAction<Player>)Delegate.Remove(moveSystem.OnInterceptBall, new UnityAction<Player>(OnInterceptBall));
-			MoveSystem moveSystem2 = m_TrackedPlayers[i].m_MoveSystem;
-			moveSystem2.OnBumpEnemy = (UnityAction<Player>)Delegate.Remove(moveSystem2.OnBumpEnemy, new UnityAction<Player>(OnBumpEnemy));
+			m_TrackedPlayers[i].m_MoveSystem.OnInterceptBall -= OnInterceptBall;
+			m_TrackedPlayers[i].m_MoveSystem.OnBumpEnemy -= OnBumpEnemy;
 		}
 	}
 
