@@ -58,10 +58,10 @@ public class GATracker : SingletonMB<GATracker>
     {
         // Each share is a fraction of the two teams' combined possession, and the player's share
         // uses the same total. Example: A at 30 s and B at 10 s gives A 75 and B 25.
-        float num = m_TeamATracking.m_BallPossessionTime + m_TeamBTracking.m_BallPossessionTime;
-        SendTrackedStatistics(ref m_PlayerTracking, "player", num);
-        SendTrackedStatistics(ref m_TeamATracking, "teamA", num);
-        SendTrackedStatistics(ref m_TeamBTracking, "teamB", num);
+        float totalPossessionTime = m_TeamATracking.m_BallPossessionTime + m_TeamBTracking.m_BallPossessionTime;
+        SendTrackedStatistics(ref m_PlayerTracking, "player", totalPossessionTime);
+        SendTrackedStatistics(ref m_TeamATracking, "teamA", totalPossessionTime);
+        SendTrackedStatistics(ref m_TeamBTracking, "teamB", totalPossessionTime);
     }
 
     private void SendTrackedStatistics(ref TrackedFootballEntity _Entity, string _Name, float _PossessionTime)
@@ -71,18 +71,18 @@ public class GATracker : SingletonMB<GATracker>
 
     private void SendCustomizationInformations()
     {
-        string text = "game";
+        string label = "game";
         // Players in the With_AB_AllUnlocks cohort are labelled unlockedShop instead of game.
         if (VoodooSauce.GetPlayerCohort() == "With_AB_AllUnlocks")
         {
-            text = "unlockedShop";
+            label = "unlockedShop";
         }
 
         CelebrationAnim celebrationAnim = m_Inventory.GetCelebration().m_CelebrationAnim;
         PitchData pitchData = m_Inventory.GetPitch();
         if (pitchData != null)
         {
-            string iD = pitchData.ID.ToString();
+            string pitchID = pitchData.ID.ToString();
         }
     }
 }

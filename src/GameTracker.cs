@@ -555,8 +555,8 @@ public class GameTracker : SingletonMB<GameTracker>
 				m_PlayerTracking.m_LostBalls++;
 				// Yards count only for the human player, from pickup to loss, clamped to 0..100.
 				// Example: picked up at 20 and lost at 55 gives 35. Moving backward gives 0.
-				float num = _YardPosition - m_PickUpBallAt;
-				m_PlayerTracking.m_Yards += Mathf.Clamp(num, 0f, 100f);
+				float yards = _YardPosition - m_PickUpBallAt;
+				m_PlayerTracking.m_Yards += Mathf.Clamp(yards, 0f, 100f);
 				m_PickUpBallAt = 0f;
 			}
 		}

@@ -24,17 +24,17 @@ public class PersistentTeamInfos : TeamInfos
     public PersistentTeamInfos(int _ID)
     {
         m_ID        = _ID;
-        string nameKey = "tournamentTeam" + _ID;
+        string keyPrefix = "tournamentTeam" + _ID;
 
-        m_ColorID   = new PersistentVariable<int>(nameKey + "color", 0);
-        m_SkinID    = new PersistentVariable<int>(nameKey + "skin", 0);
-        m_Name      = new PersistentVariable<string>(nameKey + "name", string.Empty);
+        m_ColorID   = new PersistentVariable<int>(keyPrefix + "color", 0);
+        m_SkinID    = new PersistentVariable<int>(keyPrefix + "skin", 0);
+        m_Name      = new PersistentVariable<string>(keyPrefix + "name", string.Empty);
 
-        m_Rank      = new PersistentVariable<int>(nameKey + "rank", 0);
-        m_Step      = new PersistentVariable<int>(nameKey + "step", 0);
+        m_Rank      = new PersistentVariable<int>(keyPrefix + "rank", 0);
+        m_Step      = new PersistentVariable<int>(keyPrefix + "step", 0);
 
-        m_LosingScore = new PersistentVariable<int>(nameKey + "losingscore", 0);
-        m_PlayerScore= new PersistentVariable<int>(nameKey + "playerscore", 0);
+        m_LosingScore = new PersistentVariable<int>(keyPrefix + "losingscore", 0);
+        m_PlayerScore= new PersistentVariable<int>(keyPrefix + "playerscore", 0);
 
         // Reading Rank here loads it from the save store, so the icon matches the saved rank, not
         // the default. The icon is set only once, so later Rank writes do not refresh it.

@@ -36,9 +36,9 @@ public class StatsRecorder : MonoBehaviour
         {
             // Yards gained are the drop position minus the pickup position, for example 55 - 20 =
             // 35.
-            float _Yards = _YardPosition - m_pickUpBallAt;
+            float yards = _YardPosition - m_pickUpBallAt;
             // The clamp makes backward runs add nothing and caps one carry at 100.
-            m_Stats.m_Yards += Mathf.Clamp(_Yards, 0, 100);
+            m_Stats.m_Yards += Mathf.Clamp(yards, 0, 100);
             m_pickUpBallAt = 0;
         }
     }

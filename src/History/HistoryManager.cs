@@ -81,20 +81,19 @@ namespace History
 
         private void SaveMatchHistory(System.Collections.Generic.List<Match> _MatchHistory)
         {
-            string _SaveToPref = string.Empty;
+            string savedData = string.Empty;
             for (int i = 0;i<_MatchHistory.Count;i++)
             {
-                string Save =  JsonUtility.ToJson(_MatchHistory[i]);
                 // The '|' separator works because JsonUtility output for these fields is expected
                 // to hold no '|'; team names are written into the JSON as they are.
-                _SaveToPref += Save;
+                savedData += JsonUtility.ToJson(_MatchHistory[i]);
                 if (i < _MatchHistory.Count - 1)
                 {
-                    _SaveToPref += "|";
+                    savedData += "|";
                 }
             }
             
-            PlayerPrefs.SetString(c_MatchHistoryPrefKey,_SaveToPref);
+            PlayerPrefs.SetString(c_MatchHistoryPrefKey,savedData);
         }
 
         private System.Collections.Generic.List<Match> LoadMatchHistory()
@@ -110,12 +109,12 @@ namespace History
             // An empty stored string splits into one empty entry, which is skipped when no Match
             // is produced.
             string[] individualJson = savedData.Split('|');
-            foreach (string match in individualJson)
+            foreach (string json in individualJson)
             {
-                Match m =  JsonUtility.FromJson<Match>(match);
-                if (m != null)
+                Match match =  JsonUtility.FromJson<Match>(json);
+                if (match != null)
                 {
-                    matches.Add(m);
+                    matches.Add(match);
                 }
             }
             return matches;
@@ -123,26 +122,26 @@ namespace History
 
         public float GetHistoryWinRate()
         {
-            float _WinRate = 0f;
+            float winRate = 0f;
             if(GetHistoryCapacity() != Capacity.Empty)
             {
-                float i = 0f,j = 0f;
+                float wins = 0f,completed = 0f;
                 // Only completed matches count, forfeits included as losses. Example: 3 wins out
                 // of 4 completed gives 0.75; no completed matches gives 0.
                 for (int k = 0; k < MatchHistory.Count; k++)
                 {
                     if (MatchHistory[k].IsCompleted == true)
                     {
-                        j++;
+                        completed++;
                         if (MatchHistory[k].Result == MatchResult.Success)
                         {
-                            i++;
+                            wins++;
                         }
                     } 
                 }
-                _WinRate = j > 0f ? i / j : 0f;
+                winRate = completed > 0f ? wins / completed : 0f;
             }
-            return _WinRate;
+            return winRate;
         }
         [ContextMenu("Clear History")]
         private void ClearHistory()
