@@ -120,7 +120,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbKickOff == null)
 			{
-				s_PersistentNbKickOff = new PersistentVariable<int>("nbKickOff", 0);
+				s_PersistentNbKickOff = new PersistentVariable<int>(c_NbKickOffPrefKey, c_DefaultNbKickOff);
 			}
 
 			return s_PersistentNbKickOff.Value;
@@ -155,7 +155,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbVictory == null)
 			{
-				s_PersistentNbVictory = new PersistentVariable<int>("nbVictory", 0);
+				s_PersistentNbVictory = new PersistentVariable<int>(c_NbVictoryPrefKey, c_DefaultNbVictory);
 			}
 
 			return s_PersistentNbVictory.Value;
@@ -173,7 +173,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbBestRoundWinStreak == null)
 			{
-				s_PersistentNbBestRoundWinStreak = new PersistentVariable<int>("nbBestRoundWinStreak", 0);
+				s_PersistentNbBestRoundWinStreak = new PersistentVariable<int>(c_NbBestRoundWinStreakPrefKey, c_DefaultNbBestRoundWinStreak);
 			}
 
 			return s_PersistentNbBestRoundWinStreak.Value;
@@ -191,7 +191,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbMatchPlayed == null)
 			{
-				s_PersistentNbMatchPlayed = new PersistentVariable<int>("nbMatchPlayed", 0);
+				s_PersistentNbMatchPlayed = new PersistentVariable<int>(c_NbMatchPlayedPrefKey, c_DefaultNbMatchPlayed);
 			}
 
 			return s_PersistentNbMatchPlayed.Value;
@@ -209,7 +209,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbMatchVictory == null)
 			{
-				s_PersistentNbMatchVictory = new PersistentVariable<int>("nbMatchVictory", 0);
+				s_PersistentNbMatchVictory = new PersistentVariable<int>(c_NbMatchVictoryPrefKey, c_DefaultNbMatchVictory);
 			}
 
 			return s_PersistentNbMatchVictory.Value;
@@ -227,7 +227,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbBestMatchWinStreak == null)
 			{
-				s_PersistentNbBestMatchWinStreak = new PersistentVariable<int>("nbBestMatchWinStreak", 0);
+				s_PersistentNbBestMatchWinStreak = new PersistentVariable<int>(c_NbBestMatchWinStreakPrefKey, c_DefaultNbBestMatchWinStreak);
 			}
 
 			return s_PersistentNbBestMatchWinStreak.Value;
@@ -245,7 +245,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbTouchDownTeamScored == null)
 			{
-				s_PersistentNbTouchDownTeamScored = new PersistentVariable<int>("nbTouchdownsTeamScored", 0);
+				s_PersistentNbTouchDownTeamScored = new PersistentVariable<int>(c_NbTouchDownTeamScoredPrefKey, c_DefaultNbTouchDownTeamScored);
 			}
 
 			return s_PersistentNbTouchDownTeamScored.Value;
@@ -263,7 +263,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbTouchDownTeamTaken == null)
 			{
-				s_PersistentNbTouchDownTeamTaken = new PersistentVariable<int>("nbTouchdownsTeamTaken", 0);
+				s_PersistentNbTouchDownTeamTaken = new PersistentVariable<int>(c_NbTouchDownTeamTakenPrefKey, c_DefaultNbTouchDownTeamTaken);
 			}
 
 			return s_PersistentNbTouchDownTeamTaken.Value;
@@ -281,7 +281,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbTouchDown == null)
 			{
-				s_PersistentNbTouchDown = new PersistentVariable<int>("nbTouchdowns", 0);
+				s_PersistentNbTouchDown = new PersistentVariable<int>(c_NbTouchDownPrefKey, c_DefaultNbTouchDown);
 			}
 
 			return s_PersistentNbTouchDown.Value;
@@ -299,7 +299,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbYards == null)
 			{
-				s_PersistentNbYards = new PersistentVariable<int>("nbYards", 0);
+				s_PersistentNbYards = new PersistentVariable<int>(c_NbYardsPrefKey, c_DefaultNbYards);
 			}
 
 			return s_PersistentNbYards.Value;
@@ -317,7 +317,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbTackles == null)
 			{
-				s_PersistentNbTackles = new PersistentVariable<int>("nbTackles", 0);
+				s_PersistentNbTackles = new PersistentVariable<int>(c_NbTacklesPrefKey, c_DefaultNbTackles);
 			}
 
 			return s_PersistentNbTackles.Value;
@@ -335,7 +335,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbCurrentRoundWinStreak == null)
 			{
-				s_PersistentNbCurrentRoundWinStreak = new PersistentVariable<int>("nbCurrentRoundWinStreak", 0);
+				s_PersistentNbCurrentRoundWinStreak = new PersistentVariable<int>(c_NbCurrentRoundWinStreakPrefKey, c_DefaultNbCurrentRoundWinStreak);
 			}
 
 			return s_PersistentNbCurrentRoundWinStreak.Value;
@@ -353,7 +353,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbCurrentMatchWinStreak == null)
 			{
-				s_PersistentNbCurrentMatchWinStreak = new PersistentVariable<int>("nbCurrentMatchWinStreak", 0);
+				s_PersistentNbCurrentMatchWinStreak = new PersistentVariable<int>(c_NbCurrentMatchWinStreakPrefKey, c_DefaultNbCurrentMatchWinStreak);
 			}
 
 			return s_PersistentNbCurrentMatchWinStreak.Value;

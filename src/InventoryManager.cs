@@ -93,7 +93,7 @@ public class InventoryManager : SingletonMB<InventoryManager>
 		string[] names = Enum.GetNames(typeof(ShopView.EShopCategory));
 		for (int j = 0; j < names.Length; j++)
 		{
-			m_EquippedItems.Add(new PersistentVariable<int>(names[j] + "_equipped"));
+			m_EquippedItems.Add(new PersistentVariable<int>(names[j] + c_KeySuffix));
 		}
 		m_Tracker = new InventoryTracker();
 		m_Tracker.StartTracking();
@@ -172,9 +172,9 @@ public class InventoryManager : SingletonMB<InventoryManager>
 
 	public void EquipBasicSkin()
 	{
-		if (m_EquippedItems != null && m_EquippedItems[4].Value != 0)
+		if (m_EquippedItems != null && m_EquippedItems[(int)ShopView.EShopCategory.SKIN].Value != 0)
 		{
-			m_EquippedItems[4].Value = 0;
+			m_EquippedItems[(int)ShopView.EShopCategory.SKIN].Value = 0;
 			ResetPreview(ShopView.EShopCategory.SKIN);
 		}
 	}
@@ -351,12 +351,12 @@ public class InventoryManager : SingletonMB<InventoryManager>
 
 	public void SetRandom(ShopView.EShopCategory _Category)
 	{
-		Equip(_Category, -1);
+		Equip(_Category, c_RandomIndex);
 	}
 
 	public bool IsRandom(ShopView.EShopCategory _Category)
 	{
-		return GetEquippedID(_Category) == -1;
+		return GetEquippedID(_Category) == c_RandomIndex;
 	}
 
 	public PitchData GetRandomPossessedPitch()
