@@ -267,8 +267,7 @@ public class InventoryManager : SingletonMB<InventoryManager>
 		{
 			list.RemoveAll((TeamColorData x) => string.Equals(player.m_ColorFamily, x.m_ColorFamily));
 		}
-		int index = UnityEngine.Random.Range(0, list.Count);
-		return list[index];
+		return list[UnityEngine.Random.Range(0, list.Count)];
 	}
 
 	public BallSkinData GetBallSkin()
@@ -290,8 +289,7 @@ public class InventoryManager : SingletonMB<InventoryManager>
 	{
 		// This getter clamps into range: -1 gives the first celebration and a too-large ID gives
 		// the last.
-		int num = Mathf.Clamp(_ID, 0, Celebrations.Length - 1);
-		return Celebrations[num];
+		return Celebrations[Mathf.Clamp(_ID, 0, Celebrations.Length - 1)];
 	}
 
 	public PlayerSkinData GetPlayerSkin()

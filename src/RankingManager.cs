@@ -127,8 +127,7 @@ public class RankingManager : SingletonMB<RankingManager>
         lRankUpInfo.NbXPEarn = _GainXP;
         lRankUpInfo.Current = Rank(_CurrentXP);
 
-        int nXP = _CurrentXP + _GainXP;
-        lRankUpInfo.Final = Rank(nXP);
+        lRankUpInfo.Final = Rank(_CurrentXP + _GainXP);
 
         // Negative when _GainXP lowers the rank. Only a positive value pays the bonus.
         lRankUpInfo.NbRankUp = lRankUpInfo.Final.Rank - lRankUpInfo.Current.Rank;
@@ -282,8 +281,7 @@ public class RankingManager : SingletonMB<RankingManager>
     {
         // Integer Random.Range excludes the top value, so this picks A+1 or A+2, clamped to the
         // table. Example: A=3 gives 4 or 5.
-        int rRandom = Mathf.Clamp(Random.Range(_RankTeamA + 1, _RankTeamA + 3), 0, m_RankData.m_Ranks.Length - 1);
-        return rRandom;
+        return Mathf.Clamp(Random.Range(_RankTeamA + 1, _RankTeamA + 3), 0, m_RankData.m_Ranks.Length - 1);
     }
 
     public Ranks GetRank(out int _Division)
