@@ -142,7 +142,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (NbRoundPlayed > 0)
 			{
-				return (float)NbRoundVictory / (float)NbRoundPlayed * 100f;
+				return (float)NbRoundVictory / NbRoundPlayed * 100f;
 			}
 
 			return -1f;
@@ -371,7 +371,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (NbMatchPlayed > 0)
 			{
-				return (float)NbMatchVictory / (float)NbMatchPlayed * 100f;
+				return (float)NbMatchVictory / NbMatchPlayed * 100f;
 			}
 
 			return -1f;
@@ -388,7 +388,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (NbMatchPlayed > 0)
 			{
-				return (float)NbTouchdowns / (float)NbMatchPlayed;
+				return (float)NbTouchdowns / NbMatchPlayed;
 			}
 
 			return -1f;
@@ -401,7 +401,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (NbMatchPlayed > 0)
 			{
-				return (float)NbTackles / (float)NbMatchPlayed;
+				return (float)NbTackles / NbMatchPlayed;
 			}
 
 			return -1f;
@@ -414,7 +414,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (NbMatchPlayed > 0)
 			{
-				return (float)NbYards / (float)NbMatchPlayed;
+				return (float)NbYards / NbMatchPlayed;
 			}
 
 			return -1f;
@@ -427,7 +427,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (NbRoundPlayed > 0)
 			{
-				return (float)NbTouchdowns / (float)NbRoundPlayed;
+				return (float)NbTouchdowns / NbRoundPlayed;
 			}
 
 			return -1f;
@@ -440,7 +440,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (NbRoundPlayed > 0)
 			{
-				return (float)NbTackles / (float)NbRoundPlayed;
+				return (float)NbTackles / NbRoundPlayed;
 			}
 
 			return -1f;
@@ -453,7 +453,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (NbRoundPlayed > 0)
 			{
-				return (float)NbYards / (float)NbRoundPlayed;
+				return (float)NbYards / NbRoundPlayed;
 			}
 
 			return -1f;

@@ -223,7 +223,7 @@ public class TeamGenerator : MonoBehaviour
 
     TeamData DefineTeamBasedOnRank(TeamData[] _Teams, out int _TeamIndex)
     {
-        _TeamIndex = Mathf.FloorToInt(((float)m_PlayerRank * (float)_Teams.Length) / m_ChampionRank);
+        _TeamIndex = Mathf.FloorToInt(((float)m_PlayerRank * _Teams.Length) / m_ChampionRank);
         _TeamIndex = Mathf.Clamp(m_CurrentOpponentIndex, 0, _Teams.Length - 1);
         ProgressionView.Instance.DisplayDebugInfo(_Teams[_TeamIndex]);
         return _Teams[_TeamIndex];
