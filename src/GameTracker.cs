@@ -120,7 +120,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbKickOff == null)
 			{
-				s_PersistentNbKickOff = new PersistentVariable<int>("nbKickOff", 0);
+				s_PersistentNbKickOff = new PersistentVariable<int>(c_NbKickOffPrefKey, c_DefaultNbKickOff);
 			}
 
 			return s_PersistentNbKickOff.Value;
@@ -142,7 +142,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (NbRoundPlayed > 0)
 			{
-				return (float)NbRoundVictory / (float)NbRoundPlayed * 100f;
+				return (float)NbRoundVictory / NbRoundPlayed * 100f;
 			}
 
 			return -1f;
@@ -155,7 +155,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbVictory == null)
 			{
-				s_PersistentNbVictory = new PersistentVariable<int>("nbVictory", 0);
+				s_PersistentNbVictory = new PersistentVariable<int>(c_NbVictoryPrefKey, c_DefaultNbVictory);
 			}
 
 			return s_PersistentNbVictory.Value;
@@ -173,7 +173,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbBestRoundWinStreak == null)
 			{
-				s_PersistentNbBestRoundWinStreak = new PersistentVariable<int>("nbBestRoundWinStreak", 0);
+				s_PersistentNbBestRoundWinStreak = new PersistentVariable<int>(c_NbBestRoundWinStreakPrefKey, c_DefaultNbBestRoundWinStreak);
 			}
 
 			return s_PersistentNbBestRoundWinStreak.Value;
@@ -191,7 +191,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbMatchPlayed == null)
 			{
-				s_PersistentNbMatchPlayed = new PersistentVariable<int>("nbMatchPlayed", 0);
+				s_PersistentNbMatchPlayed = new PersistentVariable<int>(c_NbMatchPlayedPrefKey, c_DefaultNbMatchPlayed);
 			}
 
 			return s_PersistentNbMatchPlayed.Value;
@@ -209,7 +209,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbMatchVictory == null)
 			{
-				s_PersistentNbMatchVictory = new PersistentVariable<int>("nbMatchVictory", 0);
+				s_PersistentNbMatchVictory = new PersistentVariable<int>(c_NbMatchVictoryPrefKey, c_DefaultNbMatchVictory);
 			}
 
 			return s_PersistentNbMatchVictory.Value;
@@ -227,7 +227,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbBestMatchWinStreak == null)
 			{
-				s_PersistentNbBestMatchWinStreak = new PersistentVariable<int>("nbBestMatchWinStreak", 0);
+				s_PersistentNbBestMatchWinStreak = new PersistentVariable<int>(c_NbBestMatchWinStreakPrefKey, c_DefaultNbBestMatchWinStreak);
 			}
 
 			return s_PersistentNbBestMatchWinStreak.Value;
@@ -245,7 +245,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbTouchDownTeamScored == null)
 			{
-				s_PersistentNbTouchDownTeamScored = new PersistentVariable<int>("nbTouchdownsTeamScored", 0);
+				s_PersistentNbTouchDownTeamScored = new PersistentVariable<int>(c_NbTouchDownTeamScoredPrefKey, c_DefaultNbTouchDownTeamScored);
 			}
 
 			return s_PersistentNbTouchDownTeamScored.Value;
@@ -263,7 +263,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbTouchDownTeamTaken == null)
 			{
-				s_PersistentNbTouchDownTeamTaken = new PersistentVariable<int>("nbTouchdownsTeamTaken", 0);
+				s_PersistentNbTouchDownTeamTaken = new PersistentVariable<int>(c_NbTouchDownTeamTakenPrefKey, c_DefaultNbTouchDownTeamTaken);
 			}
 
 			return s_PersistentNbTouchDownTeamTaken.Value;
@@ -281,7 +281,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbTouchDown == null)
 			{
-				s_PersistentNbTouchDown = new PersistentVariable<int>("nbTouchdowns", 0);
+				s_PersistentNbTouchDown = new PersistentVariable<int>(c_NbTouchDownPrefKey, c_DefaultNbTouchDown);
 			}
 
 			return s_PersistentNbTouchDown.Value;
@@ -299,7 +299,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbYards == null)
 			{
-				s_PersistentNbYards = new PersistentVariable<int>("nbYards", 0);
+				s_PersistentNbYards = new PersistentVariable<int>(c_NbYardsPrefKey, c_DefaultNbYards);
 			}
 
 			return s_PersistentNbYards.Value;
@@ -317,7 +317,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbTackles == null)
 			{
-				s_PersistentNbTackles = new PersistentVariable<int>("nbTackles", 0);
+				s_PersistentNbTackles = new PersistentVariable<int>(c_NbTacklesPrefKey, c_DefaultNbTackles);
 			}
 
 			return s_PersistentNbTackles.Value;
@@ -335,7 +335,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbCurrentRoundWinStreak == null)
 			{
-				s_PersistentNbCurrentRoundWinStreak = new PersistentVariable<int>("nbCurrentRoundWinStreak", 0);
+				s_PersistentNbCurrentRoundWinStreak = new PersistentVariable<int>(c_NbCurrentRoundWinStreakPrefKey, c_DefaultNbCurrentRoundWinStreak);
 			}
 
 			return s_PersistentNbCurrentRoundWinStreak.Value;
@@ -353,7 +353,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (s_PersistentNbCurrentMatchWinStreak == null)
 			{
-				s_PersistentNbCurrentMatchWinStreak = new PersistentVariable<int>("nbCurrentMatchWinStreak", 0);
+				s_PersistentNbCurrentMatchWinStreak = new PersistentVariable<int>(c_NbCurrentMatchWinStreakPrefKey, c_DefaultNbCurrentMatchWinStreak);
 			}
 
 			return s_PersistentNbCurrentMatchWinStreak.Value;
@@ -371,7 +371,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (NbMatchPlayed > 0)
 			{
-				return (float)NbMatchVictory / (float)NbMatchPlayed * 100f;
+				return (float)NbMatchVictory / NbMatchPlayed * 100f;
 			}
 
 			return -1f;
@@ -388,7 +388,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (NbMatchPlayed > 0)
 			{
-				return (float)NbTouchdowns / (float)NbMatchPlayed;
+				return (float)NbTouchdowns / NbMatchPlayed;
 			}
 
 			return -1f;
@@ -401,7 +401,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (NbMatchPlayed > 0)
 			{
-				return (float)NbTackles / (float)NbMatchPlayed;
+				return (float)NbTackles / NbMatchPlayed;
 			}
 
 			return -1f;
@@ -414,7 +414,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (NbMatchPlayed > 0)
 			{
-				return (float)NbYards / (float)NbMatchPlayed;
+				return (float)NbYards / NbMatchPlayed;
 			}
 
 			return -1f;
@@ -427,7 +427,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (NbRoundPlayed > 0)
 			{
-				return (float)NbTouchdowns / (float)NbRoundPlayed;
+				return (float)NbTouchdowns / NbRoundPlayed;
 			}
 
 			return -1f;
@@ -440,7 +440,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (NbRoundPlayed > 0)
 			{
-				return (float)NbTackles / (float)NbRoundPlayed;
+				return (float)NbTackles / NbRoundPlayed;
 			}
 
 			return -1f;
@@ -453,7 +453,7 @@ public class GameTracker : SingletonMB<GameTracker>
 		{
 			if (NbRoundPlayed > 0)
 			{
-				return (float)NbYards / (float)NbRoundPlayed;
+				return (float)NbYards / NbRoundPlayed;
 			}
 
 			return -1f;
@@ -481,8 +481,7 @@ public class GameTracker : SingletonMB<GameTracker>
 	{
 		m_Ball = Ball.Instance;
 		FSMManager.Instance.onGamePhaseChanged += OnGamePhaseChanged;
-		global::Managers.GameManager instance = global::Managers.GameManager.Instance;
-		instance.OnGameOver = (UnityAction<GamePhase>)System.Delegate.Combine(instance.OnGameOver, new UnityAction<GamePhase>(OnGameOver));
+		global::Managers.GameManager.Instance.OnGameOver += OnGameOver;
 		m_Ball.OnTouchDown += OnTouchDown;
 		m_Ball.OnBallHolderChange += OnBallHolderChange;
 		m_Playing = false;
@@ -556,8 +555,8 @@ public class GameTracker : SingletonMB<GameTracker>
 				m_PlayerTracking.m_LostBalls++;
 				// Yards count only for the human player, from pickup to loss, clamped to 0..100.
 				// Example: picked up at 20 and lost at 55 gives 35. Moving backward gives 0.
-				float num = _YardPosition - m_PickUpBallAt;
-				m_PlayerTracking.m_Yards += Mathf.Clamp(num, 0f, 100f);
+				float yards = _YardPosition - m_PickUpBallAt;
+				m_PlayerTracking.m_Yards += Mathf.Clamp(yards, 0f, 100f);
 				m_PickUpBallAt = 0f;
 			}
 		}
@@ -644,10 +643,8 @@ public class GameTracker : SingletonMB<GameTracker>
 		m_Playing = true;
 		for (int i = 0; i < m_TrackedPlayers.Count; i++)
 		{
-			MoveSystem moveSystem = m_TrackedPlayers[i].m_MoveSystem;
-			moveSystem.OnInterceptBall = (UnityAction<Player>)System.Delegate.Combine(moveSystem.OnInterceptBall, new UnityAction<Player>(OnInterceptBall));
-			MoveSystem moveSystem2 = m_TrackedPlayers[i].m_MoveSystem;
-			moveSystem2.OnBumpEnemy = (UnityAction<Player>)System.Delegate.Combine(moveSystem2.OnBumpEnemy, new UnityAction<Player>(OnBumpEnemy));
+			m_TrackedPlayers[i].m_MoveSystem.OnInterceptBall += OnInterceptBall;
+			m_TrackedPlayers[i].m_MoveSystem.OnBumpEnemy += OnBumpEnemy;
 		}
 	}
 
@@ -656,12 +653,10 @@ public class GameTracker : SingletonMB<GameTracker>
 		m_Playing = false;
 		for (int i = 0; i < m_TrackedPlayers.Count; i++)
 		{
-			MoveSystem moveSystem = m_TrackedPlayers[i].m_MoveSystem;
 			// Removing a newly built delegate works because delegates are equal when their target
 			// and method match. This detaches this instance's handlers.
-			moveSystem.OnInterceptBall = (UnityAction<Player>)System.Delegate.Remove(moveSystem.OnInterceptBall, new UnityAction<Player>(OnInterceptBall));
-			MoveSystem moveSystem2 = m_TrackedPlayers[i].m_MoveSystem;
-			moveSystem2.OnBumpEnemy = (UnityAction<Player>)System.Delegate.Remove(moveSystem2.OnBumpEnemy, new UnityAction<Player>(OnBumpEnemy));
+			m_TrackedPlayers[i].m_MoveSystem.OnInterceptBall -= OnInterceptBall;
+			m_TrackedPlayers[i].m_MoveSystem.OnBumpEnemy -= OnBumpEnemy;
 		}
 	}
 

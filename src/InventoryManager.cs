@@ -93,7 +93,7 @@ public class InventoryManager : SingletonMB<InventoryManager>
 		string[] names = Enum.GetNames(typeof(ShopView.EShopCategory));
 		for (int j = 0; j < names.Length; j++)
 		{
-			m_EquippedItems.Add(new PersistentVariable<int>(names[j] + "_equipped"));
+			m_EquippedItems.Add(new PersistentVariable<int>(names[j] + c_KeySuffix));
 		}
 		m_Tracker = new InventoryTracker();
 		m_Tracker.StartTracking();
@@ -172,9 +172,9 @@ public class InventoryManager : SingletonMB<InventoryManager>
 
 	public void EquipBasicSkin()
 	{
-		if (m_EquippedItems != null && m_EquippedItems[4].Value != 0)
+		if (m_EquippedItems != null && m_EquippedItems[(int)ShopView.EShopCategory.SKIN].Value != 0)
 		{
-			m_EquippedItems[4].Value = 0;
+			m_EquippedItems[(int)ShopView.EShopCategory.SKIN].Value = 0;
 			ResetPreview(ShopView.EShopCategory.SKIN);
 		}
 	}
@@ -267,8 +267,7 @@ public class InventoryManager : SingletonMB<InventoryManager>
 		{
 			list.RemoveAll((TeamColorData x) => string.Equals(player.m_ColorFamily, x.m_ColorFamily));
 		}
-		int index = UnityEngine.Random.Range(0, list.Count);
-		return list[index];
+		return list[UnityEngine.Random.Range(0, list.Count)];
 	}
 
 	public BallSkinData GetBallSkin()
@@ -290,8 +289,7 @@ public class InventoryManager : SingletonMB<InventoryManager>
 	{
 		// This getter clamps into range: -1 gives the first celebration and a too-large ID gives
 		// the last.
-		int num = Mathf.Clamp(_ID, 0, Celebrations.Length - 1);
-		return Celebrations[num];
+		return Celebrations[Mathf.Clamp(_ID, 0, Celebrations.Length - 1)];
 	}
 
 	public PlayerSkinData GetPlayerSkin()
@@ -351,12 +349,12 @@ public class InventoryManager : SingletonMB<InventoryManager>
 
 	public void SetRandom(ShopView.EShopCategory _Category)
 	{
-		Equip(_Category, -1);
+		Equip(_Category, c_RandomIndex);
 	}
 
 	public bool IsRandom(ShopView.EShopCategory _Category)
 	{
-		return GetEquippedID(_Category) == -1;
+		return GetEquippedID(_Category) == c_RandomIndex;
 	}
 
 	public PitchData GetRandomPossessedPitch()
