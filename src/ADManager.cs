@@ -9,7 +9,7 @@ using UnityEngine;
 public class ADManager : MonoBehaviour
 {
     #region 参数介绍
-    public enum gnhw
+    public enum LocaleArea
     {
         EN,
         CN
@@ -36,7 +36,7 @@ public class ADManager : MonoBehaviour
     /// 国内国外
     /// </summary> 
     [Tooltip("国家地区，cn：国内，en：海外")]
-    public gnhw Locale_area;
+    public LocaleArea Locale_area;
     [HideInInspector]
     public bool isGuoNei = false;
     public static ADManager _instance = null;
@@ -57,7 +57,7 @@ public class ADManager : MonoBehaviour
     [HideInInspector]
     public string calssl = "com.game.common.UnityMainActivity";
 
-    float bannertimejg = 30;
+    float bannerInterval = 30;
 
     float insertTimeCount;
     int insertTimeLimit;
@@ -66,7 +66,7 @@ public class ADManager : MonoBehaviour
 
     GameObject logoimg;
 
-    float bjgcount;
+    float bannerTimer;
     float insertcount;
 
     GameObject insertobj;
@@ -97,11 +97,11 @@ public class ADManager : MonoBehaviour
         DontDestroyOnLoad(gameObject);
         // isGuoNei comes only from Locale_area and must be set here, before Start reads it in
         // getGGType.
-        if(Locale_area== gnhw.EN)
+        if(Locale_area== LocaleArea.EN)
         {
             isGuoNei = false;
         }
-        else if(Locale_area==gnhw.CN)
+        else if(Locale_area==LocaleArea.CN)
         {
             isGuoNei = true;
         }
@@ -133,7 +133,6 @@ public class ADManager : MonoBehaviour
         videoobj = transform.Find("Canvas").Find("ADTest").Find("videoTest").gameObject;
         entergameCenter= transform.Find("Canvas").Find("ADTest").Find("gameCenterDialog").gameObject;
 
-        int S_height = Screen.height;
         float banner_height = banerobj.GetComponent<RectTransform>().rect.height;
 
         // Sets y to half the banner's rect height, so with a centred pivot its bottom sits at
@@ -158,10 +157,10 @@ public class ADManager : MonoBehaviour
 
     }
 
-    public void setTimeOut(Action acb, float time)
+    public void setTimeOut(Action callback, float time)
     {
         // Dictionary.Add throws if the same delegate is already waiting.
-        times.Add(acb, time);
+        times.Add(callback, time);
     }
 
     void logo()
@@ -178,10 +177,10 @@ public class ADManager : MonoBehaviour
         }
 
 
-        bjgcount += Time.unscaledDeltaTime;
-        if (bjgcount >= bannertimejg)
+        bannerTimer += Time.unscaledDeltaTime;
+        if (bannerTimer >= bannerInterval)
         {
-            bjgcount = 0;
+            bannerTimer = 0;
             showBanner();
         }
         if (!isGuoNei&&hasInsert_Seconds)
@@ -199,7 +198,6 @@ public class ADManager : MonoBehaviour
         for (int i = 0; i < keyslist.Count; i++)
         {
             System.Action key = keyslist[i];
-            float value = times[keyslist[i]];
             times[key] = times[key] - Time.unscaledDeltaTime;
             if (times[keyslist[i]] <= 0)
             {
@@ -214,22 +212,22 @@ public class ADManager : MonoBehaviour
     #region interface
     //vivo进入游戏中心接口
 
-    Action evgcsuccb;
+    Action enterVivoGameCenterCallback;
 
     /// <summary>
     /// Stores the callback that the matching success method below runs later.
     /// </summary>
-    public void enterVivoGameCenter(Action succcb)
+    public void enterVivoGameCenter(Action successCallback)
     {
-        evgcsuccb = succcb;
+        enterVivoGameCenterCallback = successCallback;
         AndroidJavaClass jc = new AndroidJavaClass(calssl);
         jc.CallStatic("enterVivoGameCenter");
     }
     public void enterVivoGameCenterSucccess()
     {
-        if (evgcsuccb!=null)
+        if (enterVivoGameCenterCallback!=null)
         {
-            evgcsuccb();
+            enterVivoGameCenterCallback();
         }
     }
 
@@ -288,7 +286,7 @@ public class ADManager : MonoBehaviour
     /// <summary>
     /// 视频载面广告类接口调用
     /// </summary>
-    public void showVideo(ADCallback adc,int index)
+    public void showVideo(ADCallback callback,int index)
     {
         // Clearing action and falsecb leaves adcallback, with this index, the only listener for this video.
         action = null;
@@ -296,7 +294,7 @@ public class ADManager : MonoBehaviour
         print("==showVideo==");
 
         ADIndex = index;
-        adcallback = adc;
+        adcallback = callback;
 
 
         if (ggtype == 0)
@@ -380,9 +378,9 @@ public class ADManager : MonoBehaviour
             exitcb();
         }
     }
-    public void reigstExitCb(System.Action ecb)
+    public void reigstExitCb(System.Action callback)
     {
-        exitcb = ecb;
+        exitcb = callback;
     }
 
     /// <summary>
@@ -533,7 +531,7 @@ public class InertEnable : MonoBehaviour
 
         // Static counter shared by every InertEnable that counts all enables. An interstitial is
         // tried only once the count exceeds startAdtime.
-        intime++;
+        enableCount++;
         if(isdelay)
         {
             // When isdelay is set, the check waits a brief moment after enabling.
@@ -543,12 +541,12 @@ public class InertEnable : MonoBehaviour
         iv();
     }
 
-    static int intime;
+    static int enableCount;
 
     void iv()
     {
-        print(gameObject.name+"==onenable"+intime);
-        if(intime> ADManager._instance.startAdtime)
+        print(gameObject.name+"==onenable"+enableCount);
+        if(enableCount> ADManager._instance.startAdtime)
         {
             ADManager._instance.showInsert();
 
