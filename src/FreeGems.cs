@@ -13,7 +13,7 @@ public class FreeGems : MonoBehaviour
 
     public float shakeAmount = 9f;//震动的大小参数（振幅）
     public float decreaseFactor = 1.0f;//震动的衰减系数
-    private const string signDataPrefs = "SignData";
+    private const string signDatePrefs = "SignData";
 
     public Text rewardView_Text1;
     public Text rewardView_Text2;
@@ -22,7 +22,7 @@ public class FreeGems : MonoBehaviour
     public string getNumPrefs = "GetNum";
 
     DateTime today;
-    DateTime signData;
+    DateTime signDate;
 
     public Button lookAdsGems;
 
@@ -54,18 +54,18 @@ public class FreeGems : MonoBehaviour
         Debug.Log("{0}次" + getTime);
         if (getTime == 0)//第一次 保存
         {
-            PlayerPrefs.SetString(signDataPrefs, today.ToString());
+            PlayerPrefs.SetString(signDatePrefs, today.ToString());
             PlayerPrefs.SetInt(getNumPrefs, getTime);
         }
         else if (getTime != 0)
         {
-            signData = DateTime.Parse(PlayerPrefs.GetString(signDataPrefs, DateTime.MinValue.ToString()));
+            signDate = DateTime.Parse(PlayerPrefs.GetString(signDatePrefs, DateTime.MinValue.ToString()));
             //判断是不是同一天
-            Debug.Log(signData);
-            if (!IsSameDay(signData, today))
+            Debug.Log(signDate);
+            if (!IsSameDay(signDate, today))
             {
                 getTime = 0;
-                PlayerPrefs.SetString(signDataPrefs, today.ToString());
+                PlayerPrefs.SetString(signDatePrefs, today.ToString());
                 PlayerPrefs.SetInt(getNumPrefs, getTime);
             }
 
@@ -165,9 +165,9 @@ public class FreeGems : MonoBehaviour
         Debug.Log("关闭消息");
     }
 
-    public bool IsSameDay(DateTime t1, DateTime t2)
+    public bool IsSameDay(DateTime first, DateTime second)
     {
-        return t1.Year == t2.Year && t1.Month == t2.Month && t1.Day == t2.Day;
+        return first.Year == second.Year && first.Month == second.Month && first.Day == second.Day;
     }
 
 }
