@@ -202,9 +202,9 @@ public class MyselfAdsManager : MonoBehaviour
         _jo.Call("ExitGame");
     }
 
-    public void SureExitGame(bool s)
+    public void SureExitGame(bool confirmed)
     {
-        Debug.Log("确认退出" + s);
+        Debug.Log("确认退出" + confirmed);
         Application.Quit();
     }
 
