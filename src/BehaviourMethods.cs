@@ -74,7 +74,7 @@ public static class BehaviourMethods
 
     public static Vector3 GetNearestTouchdownPosition(Player _Player, Ball _Ball)
     {
-        float _LimitFromTouchDownLine = 25f;
+        float _LimitFromTouchDownLine = Constants.MoveSystem.c_TouchDownOffset;
         // Team A scores past the positive Z end and team B past the negative one; for example a
         // pitch half size of 100 gives Z = 125 for team A and -125 for team B.
         float _DifZ = _Player.Team == Team.A ? _Ball.m_PitchSizeZ + _LimitFromTouchDownLine : -_Ball.m_PitchSizeZ - _LimitFromTouchDownLine;
@@ -101,7 +101,7 @@ public static class BehaviourMethods
     public static Vector2 SeparationDirection(Player _Player)
     {
         Vector2 _Direction = Vector2.zero;
-        List<Player> _PlayersInCloseRange = GetAlliesWithinDistanceFromTarget(_Player, 200);
+        List<Player> _PlayersInCloseRange = GetAlliesWithinDistanceFromTarget(_Player, Constants.MoveSystem.c_SqrtDistanceSeparation);
 
         for (int i = _PlayersInCloseRange.Count - 1; i >= 0; i--)
             _Direction += PlayerAvoidTarget(_Player, _PlayersInCloseRange[i].transform);

@@ -9,9 +9,9 @@ public class DefendBallHolder : BehaviourState
 
     public DefendBallHolder(Player _Player)
     {
-        float l_MinRadiusProtection = 10;
-        float l_MaxRadiusProtection = 30;
-        m_ProtectionForward = 25;
+        float l_MinRadiusProtection = Constants.BehaviourState.DefendBallHolder.c_ProtectionRadiusMin;
+        float l_MaxRadiusProtection = Constants.BehaviourState.DefendBallHolder.c_ProtectionRadiusMax;
+        m_ProtectionForward = Constants.BehaviourState.DefendBallHolder.c_ProtectionForward;
 
         // Each instance gets its own radius in 10..30, so teammates spread out instead of
         // stacking.

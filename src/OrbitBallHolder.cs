@@ -18,10 +18,10 @@ public class OrbitBallHolder : BehaviourState
 
     public OrbitBallHolder(Player _Player, List<Player> _OpponentPlayers)
     {
-        float minRadius = 20.0f;
-        float maxRadius = 25.0f;
+        float minRadius = Constants.BehaviourState.OrbitingBallHolder.c_ProtectionRadiusMin;
+        float maxRadius = Constants.BehaviourState.OrbitingBallHolder.c_ProtectionRadiusMax;
 
-        m_Delayer = new UpdateDelayer(0.2f);
+        m_Delayer = new UpdateDelayer(Constants.BehaviourState.OrbitingBallHolder.c_UpdateDelay);
 
         // Each instance picks its own radius between 20 and 25, so keepers vary.
         m_ProtectionRadius = UnityEngine.Random.Range(minRadius, maxRadius);

@@ -228,7 +228,7 @@ public class PhysicBody : MonoBehaviour
 
         // Each player gets a max speed within ±5 of the configured value, for example 95–105 for
         // 100, which Idle, Run and Sprint restore. OverallMaxSpeed keeps the unvaried value.
-        float _VariationAmplitude = 5;
+        float _VariationAmplitude = Constants.MoveSystem.c_MaxSpeedRandom;
         float _Max = _MovementCaracData.m_MaxSpeed;
         MaxSpeed = m_VariedMaxSpeed = Random.Range(_Max - _VariationAmplitude, _Max + _VariationAmplitude);
 

@@ -5,7 +5,7 @@ public class StraightToTouchdown : BehaviourState
 	#region Fields
 	private Player m_Player;
 	private Ball m_Ball;
-	private float m_TouchDownOffset = 25f;
+	private float m_TouchDownOffset = Constants.MoveSystem.c_TouchDownOffset;
     #endregion
 
     #region Constructor
