@@ -28,7 +28,7 @@ public class BehaviourStateFSM
         };
 
         // An empty handler lets State invoke the callback without a null check.
-        OnStateChanged = (BehaviourState _MoveState) => { };
+        OnStateChanged = (BehaviourState _State) => { };
         
         m_CurrentState = new StandBy();
     }

@@ -10,8 +10,8 @@ public abstract class Controller : MonoBehaviour
     /// Empty default handlers let the events be invoked with no listener attached.
     /// </summary>
     public UnityAction<Vector2>         OnDirectionReceived = (Vector2 _Direction) => {};
-    public UnityAction<Vector2>         OnInputDown         = (Vector2 _Direction) => {};
-    public UnityAction<Vector2>         OnInputUp           = (Vector2 _Direction) => {};
+    public UnityAction<Vector2>         OnInputDown         = (Vector2 _ScreenPosition) => {};
+    public UnityAction<Vector2>         OnInputUp           = (Vector2 _ScreenPosition) => {};
 
     protected abstract void GetInputDirection();
 

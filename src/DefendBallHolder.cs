@@ -42,14 +42,14 @@ public class DefendBallHolder : BehaviourState
         else
         {
             // Outside the radius, aim 25 units ahead of the ball along the carrier's facing.
-            Vector3 l_direction = (l_BallPos + (l_BallHolderForward * m_ProtectionForward) - l_PlayerPos).normalized;
-            l_Direction.x = l_direction.x;
-            l_Direction.y = l_direction.z;
+            Vector3 l_TargetDirection = (l_BallPos + (l_BallHolderForward * m_ProtectionForward) - l_PlayerPos).normalized;
+            l_Direction.x = l_TargetDirection.x;
+            l_Direction.y = l_TargetDirection.z;
         }
 
-        Vector2 l_WallAvoidance = BehaviourMethods.SeparationDirection(m_Player);
+        Vector2 l_Separation = BehaviourMethods.SeparationDirection(m_Player);
 
-        return BehaviourMethods.AverageDirection(l_WallAvoidance, l_Direction);
+        return BehaviourMethods.AverageDirection(l_Separation, l_Direction);
     }
 
     #endregion

@@ -35,11 +35,11 @@ public class OrbitBallHolder : BehaviourState
     {
         // Reference point 30 units behind the keeper; every distance check below is measured from
         // it.
-        Vector3 _AheadPlayerTarget = (m_Player.transform.position + m_Player.transform.forward * -30.0f);
-        Player _NearestPlayer = BehaviourMethods.GetNearestFromTarget(m_OpponentPlayers, _AheadPlayerTarget); 
+        Vector3 _BehindPlayerTarget = (m_Player.transform.position + m_Player.transform.forward * -30.0f);
+        Player _NearestPlayer = BehaviourMethods.GetNearestFromTarget(m_OpponentPlayers, _BehindPlayerTarget); 
 
         // An opponent close to that point takes priority over circling the ball.
-        if (_NearestPlayer.SqrtDistanceFrom(_AheadPlayerTarget) < m_OpponentSqrtDistanceDetection)
+        if (_NearestPlayer.SqrtDistanceFrom(_BehindPlayerTarget) < m_OpponentSqrtDistanceDetection)
         {
             return BehaviourMethods.PlayerMoveTowardsTarget(m_Player, _NearestPlayer.transform);
         }
@@ -47,18 +47,18 @@ public class OrbitBallHolder : BehaviourState
         Vector2 _Vector = Vector2.zero;
         Vector3 _BallPos = m_Ball.transform.position;
 
-        Vector3 _Direction = (_BallPos - _AheadPlayerTarget).normalized;
+        Vector3 _Direction = (_BallPos - _BehindPlayerTarget).normalized;
 
-        if (Vector3.Distance(_AheadPlayerTarget, _BallPos) < m_ProtectionRadius && m_Ball.Holder != null)
+        if (Vector3.Distance(_BehindPlayerTarget, _BallPos) < m_ProtectionRadius && m_Ball.Holder != null)
         {
             Vector3 _BallHolderDirection = m_Ball.Holder.transform.forward;
             // Steers away from the ball and toward where the holder faces; e.g. ball along +x with
             // holder facing +z gives about (-0.71, 0.71).
-            Vector3 _FinalPos = (-_Direction + _BallHolderDirection).normalized;
+            Vector3 _OrbitDirection = (-_Direction + _BallHolderDirection).normalized;
             // If those two vectors cancel out, normalized returns zero and the keeper stands
             // still.
-            _Vector.x = _FinalPos.x;
-            _Vector.y = _FinalPos.z;
+            _Vector.x = _OrbitDirection.x;
+            _Vector.y = _OrbitDirection.z;
         }
         else
         {

@@ -36,13 +36,13 @@ public static class Physic
     /// counts as frontal. Only hits from directly behind, within about 60° of the back, count as
     /// back hits.
     /// </summary>
-    private static bool     IsFrontCollision(Vector3 _CollisionPoint, PhysicBody _Player)
+    private static bool     IsFrontCollision(Vector3 _CollisionPoint, PhysicBody _Body)
     {
-        float   _ThreshAngle        = -0.5f;
-        Vector3 _CollisionDirection = (_CollisionPoint.Flat() - _Player.transform.position.Flat()).normalized;
-        float   _Angle              = Vector3.Dot(_Player.transform.forward, _CollisionDirection);
+        float   _FrontThreshold     = -0.5f;
+        Vector3 _CollisionDirection = (_CollisionPoint.Flat() - _Body.transform.position.Flat()).normalized;
+        float   _Facing             = Vector3.Dot(_Body.transform.forward, _CollisionDirection);
 
-        return _Angle > _ThreshAngle;
+        return _Facing > _FrontThreshold;
     }
 
     public static void Move(PhysicBody _Body)

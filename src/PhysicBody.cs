@@ -103,7 +103,7 @@ public class PhysicBody : MonoBehaviour
     /// speeds 0..100, Speed 50 gives 10-(2+4)=4, clamped to [2,10]. It divides by
     /// MaxSpeed-MinSpeed, so those two must differ.
     /// </summary>
-    public float AngularSpeed { get { float _Speed = (MaxAngularSpeed - (MinAngularSpeed + Speed * (MaxAngularSpeed - MinAngularSpeed) / (MaxSpeed - MinSpeed)));m_AngularSpeed = Mathf.Clamp(_Speed, MinAngularSpeed, MaxAngularSpeed);return m_AngularSpeed;} set { m_AngularSpeed = value; } }
+    public float AngularSpeed { get { float _AngularSpeed = (MaxAngularSpeed - (MinAngularSpeed + Speed * (MaxAngularSpeed - MinAngularSpeed) / (MaxSpeed - MinSpeed)));m_AngularSpeed = Mathf.Clamp(_AngularSpeed, MinAngularSpeed, MaxAngularSpeed);return m_AngularSpeed;} set { m_AngularSpeed = value; } }
     public float MinAngularSpeed { get { return m_MinAngularSpeed; } set { m_MinAngularSpeed = value; } }
     public float MinSpeed { get { return m_MinSpeed; } set { m_MinSpeed = value; } }
     public float MaxAngularSpeed { get { return m_MaxAngularSpeed; } set { m_MaxAngularSpeed = value; } }
@@ -258,17 +258,17 @@ public class PhysicBody : MonoBehaviour
     {
         // For normal collisions, the search radius grows by this step's travel distance so that
         // fast bodies do not pass through each other.
-        float _TempRadius = _Radius;
+        float _SearchRadius = _Radius;
         if (_CollisionType == ECollisionType.NORMAL)
-            _TempRadius += _VelMag;
+            _SearchRadius += _VelMag;
 
         // The radius is squared before being passed to the map queries.
-        _TempRadius *= _TempRadius;
+        _SearchRadius *= _SearchRadius;
 
-        if (m_MapManager.IsEntityPresent(gameObject, this.transform.position, _TempRadius) == false)
+        if (m_MapManager.IsEntityPresent(gameObject, this.transform.position, _SearchRadius) == false)
             return;
 
-        m_MapManager.FindEntities(gameObject, this.transform.position, _TempRadius, ref m_MapBuffer);
+        m_MapManager.FindEntities(gameObject, this.transform.position, _SearchRadius, ref m_MapBuffer);
         for (int _Index = 0; _Index < m_MapBuffer.Count; ++_Index)
         {
             PhysicBody _CollidedPhysics = m_MapBuffer[_Index].GetComponent<PhysicBody>();

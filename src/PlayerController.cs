@@ -45,8 +45,8 @@ public class PlayerController : Controller
                 _Direction = _Direction.normalized;
                 // Rotates the screen drag by the camera, so dragging up moves away from the camera
                 // view.
-                Vector3 _NormalDrection = m_Camera.transform.rotation * new Vector3(_Direction.x, 0, _Direction.y);
-                OnDirectionReceived(BehaviourMethods.ToVector2(_NormalDrection));
+                Vector3 _WorldDirection = m_Camera.transform.rotation * new Vector3(_Direction.x, 0, _Direction.y);
+                OnDirectionReceived(BehaviourMethods.ToVector2(_WorldDirection));
             }
         }
     }

@@ -40,7 +40,7 @@ public class PlayerFxController : MonoBehaviour
     [SerializeField]
     private GameObject m_FxCollision;
 
-    private const float m_DashFillUpSpeed = 1f;
+    private const float c_DashFillUpSpeed = 1f;
 
     /// <summary>
     /// Must be called before any event fires; it caches sibling components and subscribes to them
@@ -177,6 +177,6 @@ public class PlayerFxController : MonoBehaviour
         // Tilts the arrow 90 degrees on x so it lies flat on the ground.
         m_DirectionArrow.transform.rotation *= Quaternion.Euler(90, 0, 0);
         // Fills by 1 per second, so an empty gauge fills in about one second of steering.
-        m_DashJauge.fillAmount += m_DashFillUpSpeed * Time.deltaTime;
+        m_DashJauge.fillAmount += c_DashFillUpSpeed * Time.deltaTime;
     }
 }
