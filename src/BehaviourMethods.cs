@@ -78,8 +78,7 @@ public static class BehaviourMethods
         // Team A scores past the positive Z end and team B past the negative one; for example a
         // pitch half size of 100 gives Z = 125 for team A and -125 for team B.
         float _TouchDownZ = _Player.Team == Team.A ? _Ball.m_PitchSizeZ + _LimitFromTouchDownLine : -_Ball.m_PitchSizeZ - _LimitFromTouchDownLine;
-        Vector3 _TouchDownPosition = new Vector3(_Player.transform.position.x, 0, _TouchDownZ);
-        return _TouchDownPosition;
+        return new Vector3(_Player.transform.position.x, 0, _TouchDownZ);
     }
 
     public static Vector2 PlayerMoveTowardsTarget(Player _Player, Transform _Target) => 

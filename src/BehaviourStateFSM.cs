@@ -51,8 +51,7 @@ public class BehaviourStateFSM
         // Runs after all entries are filled; a null entry here would throw when setting allies.
         for (int i = 0; i < States.Count; i++)
         {
-            var _BehaviourState = States.ElementAt(i).Value;
-            _BehaviourState.SetAllyPlayers(_TeammatePlayers);
+            States.ElementAt(i).Value.SetAllyPlayers(_TeammatePlayers);
         }
     }
 

@@ -20,8 +20,7 @@ public class IAController : Controller
 	private void Awake()
 	{
 		m_BehaviourFSM = new BehaviourStateFSM();
-		BehaviourStateFSM behaviourFSM = m_BehaviourFSM;
-		behaviourFSM.OnStateChanged = (UnityEngine.Events.UnityAction<BehaviourState>)System.Delegate.Combine(behaviourFSM.OnStateChanged, new UnityEngine.Events.UnityAction<BehaviourState>(OnBehaviourStateChange));
+		m_BehaviourFSM.OnStateChanged += OnBehaviourStateChange;
 		m_Player = base.gameObject.GetComponent<Player>();
 		m_Ball = Ball.Instance;
 	}
@@ -64,7 +63,7 @@ public class IAController : Controller
 			_Direction.x = -1f;
 		}
 
-		if (m_Player.transform.position.x + _Direction.x < 0f - m_Ball.m_PitchSizeX + 15f)
+		if (m_Player.transform.position.x + _Direction.x < -m_Ball.m_PitchSizeX + 15f)
 		{
 			_Direction.x = 1f;
 		}
@@ -74,7 +73,7 @@ public class IAController : Controller
 			_Direction.y = -1f;
 		}
 
-		if (m_Player.transform.position.z + _Direction.y < 0f - m_Ball.m_PitchSizeZ + 15f)
+		if (m_Player.transform.position.z + _Direction.y < -m_Ball.m_PitchSizeZ + 15f)
 		{
 			_Direction.y = 1f;
 		}

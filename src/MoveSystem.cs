@@ -77,8 +77,7 @@ public class MoveSystem : MonoBehaviour
         m_BumpBooster = new Booster(m_PhysicBody, _CharacterData.m_BumpBoosterData.m_Speed, _CharacterData.m_BumpBoosterData.m_IsBoostActive);
 
 
-        PlayerFxController playerFXController = GetComponent<PlayerFxController>();
-        playerFXController.Initialize(_CharacterData.m_BumpBoosterData, _CharacterData.m_DodgeBoosterData);
+        GetComponent<PlayerFxController>().Initialize(_CharacterData.m_BumpBoosterData, _CharacterData.m_DodgeBoosterData);
 
     }
 

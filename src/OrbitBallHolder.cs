@@ -27,7 +27,7 @@ public class OrbitBallHolder : BehaviourState
         m_ProtectionRadius = UnityEngine.Random.Range(minRadius, maxRadius);
 
         m_Player = _Player;
-        m_Ball = (Ball)SingletonMB<Ball>.Instance;
+        m_Ball = SingletonMB<Ball>.Instance;
         m_OpponentPlayers = _OpponentPlayers;
     }
 
