@@ -39,13 +39,13 @@ public class PlayerLabel : MonoBehaviour
 
     void Start ()
     {
-        GetDisplayMode();
+        DefineDisplayMode();
     }
 
     /// <summary>
     /// Only the "With_FakeIo_TeamMembersName" cohort shows labels; all others show none.
     /// </summary>
-    void GetDisplayMode()
+    void DefineDisplayMode()
     {
         switch (VoodooSauce.GetPlayerCohort())
         {
@@ -67,7 +67,7 @@ public class PlayerLabel : MonoBehaviour
         m_LabelName.text = _Name;
         if (!m_Init)
         {
-            GetDisplayMode();
+            DefineDisplayMode();
         }
     }
 
