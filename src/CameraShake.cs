@@ -26,16 +26,16 @@ public class CameraShake : SingletonMB<CameraShake>
         switch (_ShakePower)
         {
             case ShakePower.Light:
-                power = 1f;
+                power = Constants.Camera.Shake.c_Light;
                 break;
             case ShakePower.Medium:
-                power = 2f;
+                power = Constants.Camera.Shake.c_Medium;
                 break;
             case ShakePower.Heavy:
-                power = 3f;
+                power = Constants.Camera.Shake.c_Heavy;
                 break;
             default:
-                power = 1f;
+                power = Constants.Camera.Shake.c_Light;
                 break;
         }
 

@@ -51,14 +51,14 @@ public class FXManager : SingletonMB<FXManager>
                 Time.fixedDeltaTime = 0.02f;
                 break;
             case GamePhase.TOUCHDOWN:
-                Time.timeScale = 0.07f;
+                Time.timeScale = Constants.Camera.SlowMotion.c_SpeedTime;
                 // Keeps physics steps at 0.02 real seconds in slow motion: 0.02 / 0.07 ≈ 0.286
                 // game seconds.
                 Time.fixedDeltaTime = 0.02f / Time.timeScale;
                 break;
             case GamePhase.OVERTIME:
             case GamePhase.GAME_MODE_BREAK:
-                Time.timeScale = 0.07f;
+                Time.timeScale = Constants.Camera.SlowMotion.c_SpeedTime;
                 Time.fixedDeltaTime = 0.02f / Time.timeScale;
                 break;
             case GamePhase.EXTRATIME:
@@ -66,7 +66,7 @@ public class FXManager : SingletonMB<FXManager>
                 Time.fixedDeltaTime = 0.02f;
                 break;
             case GamePhase.ENDTIME:
-                Time.timeScale = 0.07f;
+                Time.timeScale = Constants.Camera.SlowMotion.c_SpeedTime;
                 Time.fixedDeltaTime = 0.02f / Time.timeScale;
                 break;
         }
@@ -102,7 +102,7 @@ public class FXManager : SingletonMB<FXManager>
     /// </summary>
     public IEnumerator SlowTimeFlow (float _Duration)
     { 
-        Time.timeScale = 0.07f;
+        Time.timeScale = Constants.Camera.SlowMotion.c_SpeedTime;
         Time.fixedDeltaTime = 0.02f / Time.timeScale;
 
         while (Time.timeScale < 1)

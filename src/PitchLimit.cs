@@ -10,7 +10,7 @@ public class PitchLimit : MonoBehaviour
     {
         m_Colliders = transform.GetComponentsInChildren<BoxCollider>();
         // These limits are fixed here and override any values set elsewhere before Awake.
-        m_PitchLimits = new Vector3(622f, 100f, 1300f);
+        m_PitchLimits = new Vector3(Constants.Pitch.c_Width, Constants.Pitch.c_Height, Constants.Pitch.c_Lenght);
         Initialize(m_PitchLimits.x, m_PitchLimits.y, m_PitchLimits.z);
     }
 

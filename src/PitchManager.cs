@@ -45,7 +45,7 @@ public class PitchManager : SingletonMB<PitchManager>
         {
             if (s_PersistentPitchIndex == null)
             {
-                s_PersistentPitchIndex = new PersistentVariable<int>(c_PitchIndexPrefKey, 0);
+                s_PersistentPitchIndex = new PersistentVariable<int>(c_PitchIndexPrefKey, c_DefaultPitchIndex);
             }
             return s_PersistentPitchIndex.Value;
         }
@@ -53,7 +53,7 @@ public class PitchManager : SingletonMB<PitchManager>
         {
             if (s_PersistentPitchIndex == null)
             {
-                s_PersistentPitchIndex = new PersistentVariable<int>(c_PitchIndexPrefKey, 0);
+                s_PersistentPitchIndex = new PersistentVariable<int>(c_PitchIndexPrefKey, c_DefaultPitchIndex);
             }
             s_PersistentPitchIndex.Value = value;
         }
