@@ -188,11 +188,11 @@ public class BallHUD : MonoBehaviour
         Debug.DrawLine(_EdgePoint1, _EdgePoint2, _SegmentColor);
         #endif
 
-        Vector3 _Target = m_Ball.transform.position.Flat();
+        Vector3 _BallPosition = m_Ball.transform.position.Flat();
 
-        Vector3 _Player = m_Player.transform.position.Flat();
+        Vector3 _PlayerPosition = m_Player.transform.position.Flat();
 
-        Geometry.AreLineSegmentsCrossing(_EdgePoint1, _EdgePoint2, _Player, _Target, out _Intersect);
+        Geometry.AreLineSegmentsCrossing(_EdgePoint1, _EdgePoint2, _PlayerPosition, _BallPosition, out _Intersect);
 
         return _Intersect;
     }

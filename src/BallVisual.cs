@@ -43,9 +43,9 @@ public class BallVisual : MonoBehaviour
         // them.
         if (!m_SpawnedIDs.Contains(_Data.ID))
         {
-            var _NewJersey = Instantiate(_Data.m_BallSkinPrefab, transform, false);
+            var _NewSkin = Instantiate(_Data.m_BallSkinPrefab, transform, false);
 
-            _NewJersey.Init(_Data.ID);
+            _NewSkin.Init(_Data.ID);
 
             m_SpawnedIDs.Add(_Data.ID);
         }

@@ -44,8 +44,8 @@ public class BestOfSeriesMode : GameMode
     {
         base.OnGameOver();
         // Positive difference means team A won this game; a tie changes neither series count.
-        int score = m_GameManager.ScoreTeamA - m_GameManager.ScoreTeamB;
-        if (score > 0)
+        int scoreDifference = m_GameManager.ScoreTeamA - m_GameManager.ScoreTeamB;
+        if (scoreDifference > 0)
         {
             // Team A wins fill the dot array from the start and team B wins from the end, so the
             // two never overlap before the series is decided.
@@ -53,7 +53,7 @@ public class BestOfSeriesMode : GameMode
             m_PlayerSeries++;
             m_LastResult = MatchResult.Success;
         }
-        else if (score < 0)
+        else if (scoreDifference < 0)
         {
             m_SeriesWon[m_SeriesWon.Length - (m_EnemySeries+1)] = Team.B;
             m_EnemySeries++;

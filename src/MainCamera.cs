@@ -221,9 +221,9 @@ public class MainCamera : SingletonMB<MainCamera>
 		if (m_FsmManager.currentPhase != GamePhase.KICKOFF)
 			return;
 		Vector3 _PlayerDirection = m_Player.m_MoveSystem.m_PhysicBody.DesiredDirection;
-		Vector3 _Rotation = m_BasicLocalPosition + (m_BasicLocalHolderRotation * _PlayerDirection.normalized * m_LookDistanceDirection);
+		Vector3 _TargetPosition = m_BasicLocalPosition + (m_BasicLocalHolderRotation * _PlayerDirection.normalized * m_LookDistanceDirection);
 		m_Camera.transform.localPosition = Vector3.Lerp( m_Camera.transform.localPosition,
-														_Rotation, 									
+														_TargetPosition, 									
 														Time.fixedDeltaTime * m_RotationSpeed * .3f);
 	}
 }

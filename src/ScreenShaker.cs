@@ -97,7 +97,7 @@ public class ScreenShaker : SingletonMB<ScreenShaker>
     {
         float lElapsedTime = 0f;
         float lIntensity = _Intensity;
-        int lWallop = 1;
+        int lDirection = 1;
 
         while (lElapsedTime < _Duration)
         {
@@ -105,7 +105,7 @@ public class ScreenShaker : SingletonMB<ScreenShaker>
             Quaternion lStartRot = m_Transform.rotation;
             m_RestRotation = lStartRot;
             m_Transform.rotation = lStartRot;
-            m_Transform.Rotate(_Axis, lIntensity * lWallop, Space.World);
+            m_Transform.Rotate(_Axis, lIntensity * lDirection, Space.World);
             yield return new WaitForEndOfFrame();
 
             m_Transform.rotation = lStartRot;
@@ -121,7 +121,7 @@ public class ScreenShaker : SingletonMB<ScreenShaker>
             }
 
             lElapsedTime += Time.deltaTime;
-            lWallop = lStep % 2 != 0 ? -1 : 1;
+            lDirection = lStep % 2 != 0 ? -1 : 1;
         }
     }
 }

@@ -11,12 +11,12 @@ public class TimeBreakMode : GameMode
     /// <summary>
     /// Number of periods already finished; it rises once per game over.
     /// </summary>
-    public int m_CurrentTime;
+    public int m_FinishedPeriods;
 
     public override void OnGameInit()
     {
         base.OnGameInit();
-        m_CurrentTime = 0;
+        m_FinishedPeriods = 0;
     }
 
     public override bool IsOver()
@@ -27,7 +27,7 @@ public class TimeBreakMode : GameMode
         bool l_IsGG = m_GameManager.IsGoldenGoal();
         // Over only once the finished-period count reaches ModeValue and either the clock has run
         // out or golden goal is on.
-        return m_CurrentTime >= m_GameModeManager.ModeValue && (l_IsTimeOut || l_IsGG);
+        return m_FinishedPeriods >= m_GameModeManager.ModeValue && (l_IsTimeOut || l_IsGG);
     }
 
     public override bool IsWinner(Team _Team)
@@ -45,7 +45,7 @@ public class TimeBreakMode : GameMode
     public override void OnGameOver()
     {
         base.OnGameOver();
-        m_CurrentTime++;
+        m_FinishedPeriods++;
     }
 
     public override void OnGameStopBreak()
@@ -75,7 +75,7 @@ public class TimeBreakMode : GameMode
 
     public override int GetCurrentStep()
     {
-        return m_CurrentTime;
+        return m_FinishedPeriods;
     }
 
     public override int GetPlayerProgression()
@@ -95,9 +95,9 @@ public class TimeBreakMode : GameMode
             // Two periods are labelled halves 1 and 2, four are labelled quarters 1 to 4; any
             // other value uses the base text.
             if (m_GameModeManager.ModeValue == 2)
-                return RunTimeLocalization.GetTranslation("Game_Half") + " " + (m_CurrentTime >= 1 ? 2 : 1);
+                return RunTimeLocalization.GetTranslation("Game_Half") + " " + (m_FinishedPeriods >= 1 ? 2 : 1);
             if (m_GameModeManager.ModeValue == 4)
-                return RunTimeLocalization.GetTranslation("Game_Quarter") + " " + (m_CurrentTime + 1);
+                return RunTimeLocalization.GetTranslation("Game_Quarter") + " " + (m_FinishedPeriods + 1);
         }
         return base.GetCurrentStateText();
     }
