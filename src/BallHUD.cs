@@ -98,7 +98,7 @@ public class BallHUD : MonoBehaviour
             m_HUDSignVisual.gameObject.SetActive(true);
 
             var _ScreenPos = m_Camera.WorldToScreenPoint(_GroundPosInSight);
-            m_HUDSignVisual.transform.position = (Vector3)((Vector2)_ScreenPos - m_ScreenSideOffset);
+            m_HUDSignVisual.transform.position = (Vector2)_ScreenPos - m_ScreenSideOffset;
         }
         else if (m_Ball.Holder == null)
         {

@@ -33,8 +33,7 @@ public class BallVisual : MonoBehaviour
 
     void SetID(int _ID)
     {
-        var _Skin = m_InventoryManager.GetBallSkin(_ID);
-        SetID(_Skin);
+        SetID(m_InventoryManager.GetBallSkin(_ID));
     }
 
     void SetID(BallSkinData _Data)

@@ -33,8 +33,7 @@ public class BestOfSeriesMode : GameMode
     {
         if (m_GameModeManager.ModeValue > 1)
         {
-            int step = GetCurrentStep() + 1;
-            return string.Format("{0} {1}", RunTimeLocalization.GetTranslation("Game_Match"), step);
+            return string.Format("{0} {1}", RunTimeLocalization.GetTranslation("Game_Match"), GetCurrentStep() + 1);
         }
 
         return base.GetCurrentStateText();

@@ -184,8 +184,7 @@ public class MainCamera : SingletonMB<MainCamera>
 					(m_FsmManager.currentPhase == GamePhase.GAME))
 			{
 				float _MoveSpeed = (m_Player.m_MoveSystem.m_PhysicBody.MovementActive) ? m_SpeedMax : m_SpeedMin;
-				Vector3 _NewPosition = Vector3.Lerp(m_Transform.position, m_Player.transform.position.Flat(), Time.fixedDeltaTime * _MoveSpeed);
-				m_Transform.position = _NewPosition;
+				m_Transform.position = Vector3.Lerp(m_Transform.position, m_Player.transform.position.Flat(), Time.fixedDeltaTime * _MoveSpeed);
 				
 				if (m_CameraLookDirection)
 					CameraLookAtDirection();
@@ -201,8 +200,7 @@ public class MainCamera : SingletonMB<MainCamera>
 				m_FsmManager.currentPhase == GamePhase.OVERTIME)
 		{
 			m_Transform.rotation *= Quaternion.AngleAxis(Time.unscaledDeltaTime * m_TouchdownRotationSpeed, Vector3.up);
-			Vector3 _NewPosition = Vector3.Lerp(m_Transform.position, m_Ball.transform.position.Flat(), Time.unscaledDeltaTime * m_SpeedMax);
-			m_Transform.position = _NewPosition;
+			m_Transform.position = Vector3.Lerp(m_Transform.position, m_Ball.transform.position.Flat(), Time.unscaledDeltaTime * m_SpeedMax);
 		}
 
 		if (m_FsmManager.currentPhase == GamePhase.CARREER)

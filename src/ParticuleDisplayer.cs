@@ -7,8 +7,7 @@ public class ParticuleDisplayer : MonoBehaviour
 
     void Awake()
     {
-        PhysicBody _PhysicBody = GetComponent<PhysicBody>();
-        _PhysicBody.OnMovementActiveChange += OnMovementActive;
+        GetComponent<PhysicBody>().OnMovementActiveChange += OnMovementActive;
     }
 
     private void OnMovementActive(bool _IsActive)

@@ -12,10 +12,9 @@ public class Pitch : MonoBehaviour
             PitchID = _ID;
         
         SingletonMB<InventoryManager>.Instance.OnPitchChanged += OnPitchChanged;
-        PitchManager _PitchManager = SingletonMB<PitchManager>.Instance;
         // The pitch listens to both manual and random selection, and only the matching pitch stays
         // active.
-        _PitchManager.OnRandomPitchSelected += OnPitchChanged;
+        SingletonMB<PitchManager>.Instance.OnRandomPitchSelected += OnPitchChanged;
     }
 
     void    OnPitchChanged(PitchData _Newpitch)

@@ -177,8 +177,7 @@ public class TouchdownStreakMode : GameMode
                 _ScoreB = 0;
                 break;
             case "With_Balancing_Pyramid2":
-                int j = 2;
-                if (m_TotalLosses >= j) { _ScoreA = -2; }
+                if (m_TotalLosses >= 2) { _ScoreA = -2; }
                 else _ScoreA = GetCurrentStep() + (LastGameWasLost ? -1 : 1);
                 _ScoreB = 0;
                 break;
@@ -187,8 +186,7 @@ public class TouchdownStreakMode : GameMode
                 _ScoreB = 0;
                 break;
             default:
-                int i = 3;
-                if (m_TotalLosses >= i) { _ScoreA = -2; }
+                if (m_TotalLosses >= 3) { _ScoreA = -2; }
                 else _ScoreA = GetCurrentStep() + (LastGameWasLost ? -1 : 1);
                 _ScoreB = 0;
                 break;

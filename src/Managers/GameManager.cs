@@ -121,7 +121,7 @@ public class GameManager : SingletonMB<GameManager>
             // Real seconds per game second. For example, a real duration of 60 and a game duration
             // of 90 give about 0.667 s per tick, so the 90-second clock runs out in 60 real
             // seconds.
-            m_FakeSecondMultiplier = (float)m_RealDuration / (float)m_GameDuration;
+            m_FakeSecondMultiplier = (float)m_RealDuration / m_GameDuration;
 
             // A real duration of 0 would give a zero wait, and 0/0 gives NaN; both fall back to
             // one real second per tick.
@@ -401,8 +401,7 @@ public class GameManager : SingletonMB<GameManager>
     public void AddCurrency(int _Value)
     {
         // Adds to the current balance; a negative value lowers it.
-        int coins = m_UserInfo.Currency + _Value;
-        m_UserInfo.SetCurrencyTo(coins, true);
+        m_UserInfo.SetCurrencyTo(m_UserInfo.Currency + _Value, true);
     }
 
     #region LEVEL PARAMETER SETTERS
